@@ -8,8 +8,6 @@ namespace GalraNo.Faxing.FaxSvcManager
     using System.Security.Principal;
 
     using GalraNo.Faxing.FaxInterface;
-    using GalraNo.AutoUpgrade;
-    using GalraNo.Core;
 
 
     /// <summary>

@@ -146,7 +146,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 				case ServerType.RightFax:
 					this.cmbSvrProps.Items.Add("RightFax Server Properties");
 					break;
-                case ServerType.FaxMan:
+                case ServerType.LocalModem:
                     this.cmbSvrProps.Items.Add("FaxMan Properties");
                     break;
 			}
@@ -190,7 +190,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 							this.prpServer.SelectedObject = rightFax;
 							cmdTest.Visible = false;
 							break;
-						case ServerType.FaxMan:
+						case ServerType.LocalModem:
                             FaxManProps faxManprops = new FaxManProps();
 							this.prpServer.SelectedObject = faxManprops;
 							cmdTest.Visible = false;

@@ -23,5 +23,14 @@ namespace GalraNo.Faxing.FaxSvcManager.Properties {
                 return ((string)(this["GalraNo_Faxing_FaxSvcManager_ProtusWebService_Status_x0020_Reports"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Updates/LatestVersion.txt")]
+        public string UpdateLocation {
+            get {
+                return ((string)(this["UpdateLocation"]));
+            }
+        }
     }
 }

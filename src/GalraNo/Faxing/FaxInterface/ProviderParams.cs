@@ -1,0 +1,82 @@
+namespace GalraNo.Faxing.FaxInterface
+{
+	/// <summary>
+	/// MyFax account settings, kept in ProtusParams.xml in the program folder.
+	/// </summary>
+	public class ProtusParams
+	{
+		private static bool m_loaded;
+
+		public static void Initialize(bool reload)
+		{
+			if (!m_loaded || reload)
+			{
+				SettingsFile.Read(typeof(ProtusParams));
+				m_loaded = true;
+			}
+		}
+
+		public static void SaveFile()
+		{
+			SettingsFile.Write(typeof(ProtusParams));
+		}
+
+		public static int UsrId { get; set; }
+		public static string UsrPwd { get; set; } = string.Empty;
+	}
+
+	/// <summary>
+	/// RightFax server settings, kept in RightFaxParams.xml in the program folder.
+	/// </summary>
+	public class RightFaxParams
+	{
+		private static bool m_loaded;
+
+		public static void Initialize(bool reload)
+		{
+			if (!m_loaded || reload)
+			{
+				SettingsFile.Read(typeof(RightFaxParams));
+				m_loaded = true;
+			}
+		}
+
+		public static void SaveFile()
+		{
+			SettingsFile.Write(typeof(RightFaxParams));
+		}
+
+		public static string ServerName { get; set; } = string.Empty;
+		public static bool NTAuthentication { get; set; }
+		public static string AuthorizationUserID { get; set; } = string.Empty;
+		public static string AuthorizationUserPassword { get; set; } = string.Empty;
+		public static bool UseSameAuthenticationForAllQueues { get; set; } = true;
+	}
+
+	/// <summary>
+	/// Local fax modem settings, kept in FaxManParams.xml in the program folder.
+	/// </summary>
+	public class FaxManParams
+	{
+		private static bool m_loaded;
+
+		public static void Initialize(bool reload)
+		{
+			if (!m_loaded || reload)
+			{
+				SettingsFile.Read(typeof(FaxManParams));
+				m_loaded = true;
+			}
+		}
+
+		public static void SaveFile()
+		{
+			SettingsFile.Write(typeof(FaxManParams));
+		}
+
+		public static string FaxBanner { get; set; } = string.Empty;
+		public static DataTech.FaxManNet.FaxResolution FaxResolution { get; set; }
+		public static string DialPrefix { get; set; } = string.Empty;
+		public static string StationId { get; set; } = string.Empty;
+	}
+}
