@@ -86,11 +86,19 @@ namespace GalraNo.Faxing.FaxInterface
 		}
 
 		/// <summary>
-		/// False when the connection was never opened or the server no longer answers it.
+		/// Connects on first use; false when that fails or the server no longer answers the
+		/// connection.
 		/// </summary>
 		public bool IsDBConnected
 		{
-			get { return m_dbClient != null && m_dbClient.IsConnected; }
+			get
+			{
+				if (m_dbClient == null)
+				{
+					CheckDatabaseConnection();
+				}
+				return m_dbClient != null && m_dbClient.IsConnected;
+			}
 		}
 
 		/// <summary>

@@ -25,6 +25,9 @@ namespace GalraNo.Faxing.FaxInterface
 				return;
 			}
 			m_loaded = true;
+			// A reload keeps the queue objects, and with them their open connections, where the
+			// file still names the same settings.
+			FaxQueue[] previous = m_faxQueues;
 			AppDataFolder = AppParams.AppDir;
 			m_faxQueues = new FaxQueue[0];
 			if (!File.Exists(FilePath))
@@ -42,8 +45,11 @@ namespace GalraNo.Faxing.FaxInterface
 			for (int n = 0; n < queues.Count; n++)
 			{
 				XmlElement element = (XmlElement)queues[n];
-				FaxQueue queue = new FaxQueue(element.GetAttribute("FolderPath"), element.GetAttribute("DataSource"),
-					element.GetAttribute("LoginName"), element.GetAttribute("Password"));
+				FaxQueue queue = n < previous.Length ? previous[n] : new FaxQueue();
+				queue.FolderPath = element.GetAttribute("FolderPath");
+				queue.DataSource = element.GetAttribute("DataSource");
+				queue.LoginName = element.GetAttribute("LoginName");
+				queue.Password = element.GetAttribute("Password");
 				queue.RightFaxUserId = element.GetAttribute("RightFaxUserId");
 				queue.RightFaxPassword = element.GetAttribute("RightFaxPassword");
 				SetFaxQueue(n, queue);
