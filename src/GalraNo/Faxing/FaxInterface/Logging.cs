@@ -78,7 +78,8 @@ namespace GalraNo.Faxing.FaxInterface
 	}
 
 	/// <summary>
-	/// Turns log lines into RTF for the log pane: errors red, key events blue, the rest black.
+	/// Turns log lines into RTF for the log pane, whose background is dark: errors red, key
+	/// events yellow, the rest grey.
 	/// </summary>
 	public class RtfBuilder
 	{
@@ -89,7 +90,7 @@ namespace GalraNo.Faxing.FaxInterface
 		/// </summary>
 		public static void LoggedActivities(StringBuilder input, StringBuilder output, bool showTimestamp, bool showCode, LogLevel level)
 		{
-			output.Append(@"{\rtf1\ansi\deff0{\fonttbl{\f0\fmodern Courier New;}}{\colortbl;\red192\green0\blue0;\red0\green0\blue192;\red0\green0\blue0;}\f0\fs18 ");
+			output.Append(@"{\rtf1\ansi\deff0{\fonttbl{\f0\fmodern Courier New;}}{\colortbl;\red255\green96\blue96;\red255\green255\blue128;\red192\green192\blue192;}\f0\fs18 ");
 			LogLevel lineLevel = LogLevel.ErrorsOnly;
 			foreach (string line in input.ToString().Split('\n'))
 			{
