@@ -75,14 +75,6 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			db.Dispose();
 		}
 
-		private static frmFaxSvcManager ShowMain()
-		{
-			frmFaxSvcManager main = new frmFaxSvcManager();
-			main.Show();
-			UiHelper.Pump(200);
-			return main;
-		}
-
 		private static ListViewItem Row(frmFaxSvcManager main, string faxId)
 		{
 			foreach (ListViewItem item in UiHelper.Get<ListView>(main, "lvwFaxStatus").Items)
@@ -135,7 +127,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			try
 			{
 				Setup(db, new[] { tag, "Sent", "Sent", "Sent" });
-				main = ShowMain();
+				main = UiHelper.ShowMain();
 				ListViewItem item = Row(main, tag);
 				item.Selected = true;
 				// The right-click opens the menu first; its check is what connects the queue.
@@ -167,7 +159,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			{
 				FaxQueue queue = Setup(db, new[] { tag + "P", "", "scheduled", "Pending" },
 					new[] { tag + "S", "Sent", "Sent", "Sent" }, new[] { tag + "F", "Failed", "Error", "Failed" });
-				main = ShowMain();
+				main = UiHelper.ShowMain();
 				Row(main, tag + "P").Selected = true;
 				UiHelper.Call(main, "ctxFaxJob_Popup", null, EventArgs.Empty);
 				Assert.False(UiHelper.Get<MenuItem>(main, "menuReschedule").Visible);
@@ -206,7 +198,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			try
 			{
 				FaxQueue queue = Setup(db, new[] { tag + "P", "", "scheduled", "Pending" }, new[] { tag + "S", "Sent", "Sent", "Sent" });
-				main = ShowMain();
+				main = UiHelper.ShowMain();
 				Row(main, tag + "P").Selected = true;
 				Assert.Equal(new[] { "Cannot remove a fax in a pending state" }, Boxes(main, "menuRemoveFax_Click", EventArgs.Empty));
 				Row(main, tag + "S").Selected = true;
@@ -235,7 +227,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			try
 			{
 				Setup(db);
-				main = ShowMain();
+				main = UiHelper.ShowMain();
 				FaxQueue queue = WorkingFolders.FaxQueues[0];
 				UiHelper.Call(main, "timDBCheck_Tick", null, EventArgs.Empty);
 				Assert.True(queue.IsDBConnected);

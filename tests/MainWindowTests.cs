@@ -11,14 +11,6 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 {
 	public class MainWindowTests
 	{
-		private static frmFaxSvcManager ShowMain()
-		{
-			frmFaxSvcManager main = new frmFaxSvcManager();
-			main.Show();
-			UiHelper.Pump(200);
-			return main;
-		}
-
 		private static string Status(frmFaxSvcManager main, string panel)
 		{
 			return UiHelper.Get<StatusBarPanel>(main, panel).Text;
@@ -66,14 +58,14 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 		public void ExitSavesTheWindowSettingsAndTheNextStartRestoresThem()
 		{
 			UiHelper.FreshAppData();
-			frmFaxSvcManager main = ShowMain();
+			frmFaxSvcManager main = UiHelper.ShowMain();
 			UiHelper.Call(main, "mnuViewItems_Click", UiHelper.Get<MenuItem>(main, "menuViewFailedItems"), EventArgs.Empty);
 			UiHelper.Call(main, "mnuShowLog_Click", null, EventArgs.Empty);
 			main.Size = new Size(640, 480);
 			UiHelper.Call(main, "menuExit_Click", null, EventArgs.Empty);
 			Assert.True(main.IsDisposed);
 
-			main = ShowMain();
+			main = UiHelper.ShowMain();
 			Assert.True(UiHelper.Get<MenuItem>(main, "menuViewFailedItems").Checked);
 			Assert.False(UiHelper.Get<MenuItem>(main, "menuViewAllItems").Checked);
 			Assert.True(UiHelper.Get<MenuItem>(main, "mnuShowLog").Checked);
@@ -88,7 +80,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			ServerParams.AgedData = 7;
 			WriteOutbound(new[] { "F1", "Carol", "Sent", "0" }, new[] { "F2", "Alice", "Error", "1" },
 				new[] { "F3", "Bob", "scheduled", "2" }, new[] { "F4", "Dave", "Sent", "30" });
-			frmFaxSvcManager main = ShowMain();
+			frmFaxSvcManager main = UiHelper.ShowMain();
 			ListView list = UiHelper.Get<ListView>(main, "lvwFaxStatus");
 
 			Assert.Equal(3, list.Items.Count);
@@ -140,7 +132,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 				table.Rows.Add("I2", DateTime.Now, DBNull.Value, "P2", 2, "5552222", "Failed", "I2.tif", "second");
 				InboundFaxDB.Instance.SaveData();
 
-				frmFaxSvcManager main = ShowMain();
+				frmFaxSvcManager main = UiHelper.ShowMain();
 				ListView inbound = UiHelper.Get<ListView>(main, "lvwInboundFax");
 				Assert.Equal(2, inbound.Items.Count);
 				Assert.Equal("I2", inbound.Items[0].Tag);
@@ -167,7 +159,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			Logger.Error(System.Reflection.MethodBase.GetCurrentMethod(), "disk {0} full", "D");
 			Logger.Key(System.Reflection.MethodBase.GetCurrentMethod(), "fax sent");
 			NgDiags.Debug(System.Reflection.MethodBase.GetCurrentMethod(), "polling");
-			frmFaxSvcManager main = ShowMain();
+			frmFaxSvcManager main = UiHelper.ShowMain();
 			RichTextBox log = UiHelper.Get<RichTextBox>(main, "textStatus");
 			Assert.False(log.Visible);
 

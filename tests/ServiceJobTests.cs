@@ -47,14 +47,6 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			}
 		}
 
-		private static frmFaxSvcManager ShowMain()
-		{
-			frmFaxSvcManager main = new frmFaxSvcManager();
-			main.Show();
-			UiHelper.Pump(200);
-			return main;
-		}
-
 		private static string SvcState(frmFaxSvcManager main)
 		{
 			return UiHelper.Get<StatusBarPanel>(main, "statusSvcState").Text;
@@ -71,7 +63,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 		{
 			WithService(delegate
 			{
-				frmFaxSvcManager main = ShowMain();
+				frmFaxSvcManager main = UiHelper.ShowMain();
 				try
 				{
 					ToolBarButton button = UiHelper.Get<ToolBarButton>(main, "tbbSvcControl");
@@ -103,7 +95,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			{
 				WithService(delegate
 				{
-					frmFaxSvcManager main = ShowMain();
+					frmFaxSvcManager main = UiHelper.ShowMain();
 					try
 					{
 						Assert.StartsWith("GalraNo Faxing Service is running -- Protus (Automatic startup) -- DB Status: ", SvcState(main));
@@ -168,7 +160,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 				try
 				{
 					Assert.True(new FaxSvcControl().StartSvc());
-					frmFaxSvcManager main = ShowMain();
+					frmFaxSvcManager main = UiHelper.ShowMain();
 					try
 					{
 						ListView list = UiHelper.Get<ListView>(main, "lvwFaxStatus");

@@ -93,6 +93,17 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			foreach (Form form in Application.OpenForms) yield return form;
 		}
 
+		/// <summary>
+		/// Opens the main window as the splash does; its Load runs.
+		/// </summary>
+		public static frmFaxSvcManager ShowMain()
+		{
+			frmFaxSvcManager main = new frmFaxSvcManager();
+			main.Show();
+			Pump(200);
+			return main;
+		}
+
 		public static T Control<T>(Form form, string name) where T : Control
 		{
 			return (T)form.Controls.Find(name, true)[0];
