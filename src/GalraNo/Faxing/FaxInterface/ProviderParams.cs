@@ -5,15 +5,9 @@ namespace GalraNo.Faxing.FaxInterface
 	/// </summary>
 	public class ProtusParams
 	{
-		private static bool m_loaded;
-
 		public static void Initialize(bool reload)
 		{
-			if (!m_loaded || reload)
-			{
-				SettingsFile.Read(typeof(ProtusParams));
-				m_loaded = true;
-			}
+			SettingsFile.Initialize(typeof(ProtusParams), reload);
 		}
 
 		public static void SaveFile()
@@ -30,15 +24,9 @@ namespace GalraNo.Faxing.FaxInterface
 	/// </summary>
 	public class RightFaxParams
 	{
-		private static bool m_loaded;
-
 		public static void Initialize(bool reload)
 		{
-			if (!m_loaded || reload)
-			{
-				SettingsFile.Read(typeof(RightFaxParams));
-				m_loaded = true;
-			}
+			SettingsFile.Initialize(typeof(RightFaxParams), reload);
 		}
 
 		public static void SaveFile()
@@ -58,15 +46,9 @@ namespace GalraNo.Faxing.FaxInterface
 	/// </summary>
 	public class FaxManParams
 	{
-		private static bool m_loaded;
-
 		public static void Initialize(bool reload)
 		{
-			if (!m_loaded || reload)
-			{
-				SettingsFile.Read(typeof(FaxManParams));
-				m_loaded = true;
-			}
+			SettingsFile.Initialize(typeof(FaxManParams), reload);
 		}
 
 		public static void SaveFile()

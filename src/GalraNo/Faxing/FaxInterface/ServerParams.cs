@@ -10,17 +10,12 @@ namespace GalraNo.Faxing.FaxInterface
 	/// </summary>
 	public class ServerParams
 	{
-		private static bool m_loaded;
 		private static ArrayList m_dialingRules = new ArrayList();
 		private static string m_ruleEvaluatedNumber = string.Empty;
 
 		public static void Initialize(bool reload)
 		{
-			if (!m_loaded || reload)
-			{
-				SettingsFile.Read(typeof(ServerParams));
-				m_loaded = true;
-			}
+			SettingsFile.Initialize(typeof(ServerParams), reload);
 		}
 
 		public static void SaveFile()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Reflection;
@@ -13,6 +14,20 @@ namespace GalraNo.Faxing.FaxInterface
 	/// </summary>
 	internal static class SettingsFile
 	{
+		private static readonly List<Type> m_loaded = new List<Type>();
+
+		/// <summary>
+		/// Reads the settings file the first time, and again when reload is set.
+		/// </summary>
+		public static void Initialize(Type settings, bool reload)
+		{
+			if (reload || !m_loaded.Contains(settings))
+			{
+				Read(settings);
+				if (!m_loaded.Contains(settings)) m_loaded.Add(settings);
+			}
+		}
+
 		public static string PathOf(Type settings)
 		{
 			return Path.Combine(AppParams.AppDir, settings.Name + ".xml");
