@@ -153,8 +153,6 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
         
         private ResultHeader headerField;
         
-        private string[] coverPageNamesField;
-        
         /// <remarks/>
         public ResultHeader Header {
             get {
@@ -162,17 +160,6 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
             }
             set {
                 this.headerField = value;
-            }
-        }
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlArrayItemAttribute("CoverPageName", IsNullable=false)]
-        public string[] CoverPageNames {
-            get {
-                return this.coverPageNamesField;
-            }
-            set {
-                this.coverPageNamesField = value;
             }
         }
     }

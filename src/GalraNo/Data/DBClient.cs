@@ -19,11 +19,6 @@ namespace GalraNo.Data
 			m_connection = new OdbcConnection(m_connectionString);
 		}
 
-		public OdbcConnection Connection
-		{
-			get { return m_connection; }
-		}
-
 		/// <summary>
 		/// True only when the connection is open and the server still answers it.
 		/// </summary>

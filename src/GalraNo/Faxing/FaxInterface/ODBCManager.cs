@@ -6,27 +6,20 @@ using System.Text;
 namespace GalraNo.Faxing.FaxInterface
 {
 	/// <summary>
-	/// An ODBC data source: its name and the description of its driver.
+	/// An ODBC data source.
 	/// </summary>
 	public class ODBCDSN
 	{
 		private string m_name;
-		private string m_driver;
 
-		public ODBCDSN(string name, string driver)
+		public ODBCDSN(string name)
 		{
 			m_name = name;
-			m_driver = driver;
 		}
 
 		public string Name
 		{
 			get { return m_name; }
-		}
-
-		public string Driver
-		{
-			get { return m_driver; }
 		}
 
 		public override string ToString()
@@ -91,7 +84,7 @@ namespace GalraNo.Faxing.FaxInterface
 					while (Succeeded(SQLDataSources(env, direction, name, (short)name.Capacity, out nameLength,
 						driver, (short)driver.Capacity, out driverLength)))
 					{
-						list.Add(new ODBCDSN(name.ToString(), driver.ToString()));
+						list.Add(new ODBCDSN(name.ToString()));
 						direction = SQL_FETCH_NEXT;
 					}
 				}
