@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using GalraNo.Faxing.FaxInterface;
 using Xunit;
@@ -99,7 +100,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			FaxUtils.RecoverFaxJobFiles("F7", queue, "Sent");
 			Assert.Equal("image", File.ReadAllText(queue + "/F7.tif"));
 			Assert.True(File.Exists(queue + "/F7.FMI"));
-			Assert.Equal(new[] { "G7.tif" }, Array.ConvertAll(Directory.GetFiles(queue + "/Sent"), Path.GetFileName));
+			Assert.Equal(new[] { "F70.tif", "G7.tif" }, Array.ConvertAll(Directory.GetFiles(queue + "/Sent"), Path.GetFileName).OrderBy(name => name));
 			Assert.Equal("Letter", new FmiFile(queue + "/F7.FMI", false).DocType);
 
 			FaxUtils.MoveFilesByName(queue + "\\", queue + "\\Archive\\2026-01-02\\Sent\\", "F7", false);

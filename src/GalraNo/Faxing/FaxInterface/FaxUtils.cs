@@ -31,8 +31,8 @@ namespace GalraNo.Faxing.FaxInterface
 		}
 
 		/// <summary>
-		/// Moves the files of folder "from" whose names start with faxId into folder "to", making
-		/// it when missing. An existing file in "to" is replaced only when overwrite is set.
+		/// Moves the fax's own files of folder "from" (those whose name up to its first '.' is
+		/// faxId) into folder "to", making it when missing. An existing file in "to" is replaced only when overwrite is set.
 		/// </summary>
 		public static void MoveFilesByName(string from, string to, string faxId, bool overwrite)
 		{
@@ -41,7 +41,7 @@ namespace GalraNo.Faxing.FaxInterface
 				return;
 			}
 			Directory.CreateDirectory(to);
-			foreach (FileInfo file in new DirectoryInfo(from).GetFiles(faxId + "*"))
+			foreach (FileInfo file in new DirectoryInfo(from).GetFiles(faxId + ".*"))
 			{
 				string target = MakeDirPath(to) + file.Name;
 				if (overwrite && File.Exists(target))
