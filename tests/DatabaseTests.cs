@@ -220,6 +220,41 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 		}
 
 		[Fact]
+		public void WorkingFoldersKeepsAnEditWhileTheWindowRefreshesBehindIt()
+		{
+			DBClient db = Db();
+			frmFaxSvcManager main = null;
+			try
+			{
+				string folder = Setup(db).FolderPath;
+				Directory.CreateDirectory(folder + "2");
+				main = UiHelper.ShowMain();
+				FaxQueue kept = WorkingFolders.FaxQueues[0];
+				using (FrmWorkingFolders dialog = new FrmWorkingFolders())
+				{
+					dialog.Show();
+					UiHelper.Get<ListView>(dialog, "lvwFaxFolders").Items[0].Selected = true;
+					UiHelper.OnModal(delegate (Form form)
+					{
+						if (!(form is FrmFaxFolder)) return false;
+						UiHelper.Control<TextBox>(form, "txtFaxFolder").Text = folder + "2";
+						UiHelper.Control<Button>(form, "btnOK").PerformClick();
+						return true;
+					}, delegate { UiHelper.Call(dialog, "btnEditFolder_Click", null, EventArgs.Empty); });
+					UiHelper.Call(main, "UpdateStatusDisplay");
+					UiHelper.Call(dialog, "btnOK_Click", null, EventArgs.Empty);
+				}
+				UiHelper.Call(main, "UpdateStatusDisplay");
+				Assert.Equal(folder + "2", WorkingFolders.FaxQueues[0].FolderPath);
+				Assert.Same(kept, WorkingFolders.FaxQueues[0]);
+			}
+			finally
+			{
+				Done(db, main, "-");
+			}
+		}
+
+		[Fact]
 		public void HealthCheckReconnectsAQueueWhoseConnectionTheServerDropped()
 		{
 			DBClient db = Db();

@@ -45,13 +45,20 @@ namespace GalraNo.Faxing.FaxInterface
 			for (int n = 0; n < queues.Count; n++)
 			{
 				XmlElement element = (XmlElement)queues[n];
-				FaxQueue queue = n < previous.Length ? previous[n] : new FaxQueue();
+				FaxQueue queue = new FaxQueue();
 				queue.FolderPath = element.GetAttribute("FolderPath");
 				queue.DataSource = element.GetAttribute("DataSource");
 				queue.LoginName = element.GetAttribute("LoginName");
 				queue.Password = element.GetAttribute("Password");
 				queue.RightFaxUserId = element.GetAttribute("RightFaxUserId");
 				queue.RightFaxPassword = element.GetAttribute("RightFaxPassword");
+				if (n < previous.Length && previous[n].FolderPath == queue.FolderPath
+					&& previous[n].DataSource == queue.DataSource && previous[n].LoginName == queue.LoginName
+					&& previous[n].Password == queue.Password && previous[n].RightFaxUserId == queue.RightFaxUserId
+					&& previous[n].RightFaxPassword == queue.RightFaxPassword)
+				{
+					queue = previous[n];
+				}
 				SetFaxQueue(n, queue);
 			}
 		}
