@@ -1899,10 +1899,10 @@ namespace GalraNo.Faxing.FaxSvcManager
             if (ServerParams.DBHealthCheckInterval > 0)
             {
                 // The setting is in seconds and the timer uses milliseconds; for example, 30
-                // becomes 30000. A value of 0 or less leaves the health check off.
+                // becomes 30000. A value of 0 or less keeps the designer interval of 60000 ms.
                 timDBCheck.Interval = ServerParams.DBHealthCheckInterval * 1000;
-                timDBCheck.Start();
             }
+            timDBCheck.Start();
 
             _svrStatusProxy = new ServerStatusProxy(ServerParams.HttpPort);
 
