@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Odbc;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using GalraNo.Data;
 using GalraNo.Faxing.FaxInterface;
 using Xunit;
 
@@ -16,11 +16,21 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 	{
 		private static readonly DateTime Modified = DateTime.Today.AddDays(-1).AddHours(12);
 
-		private static DBClient Db()
+		internal static OdbcConnection Db()
 		{
-			DBClient client = new DBClient("FaxQueueDB", "faxuser", "faxpass");
-			client.Open();
-			return client;
+			OdbcConnection db = new OdbcConnection("DSN=FaxQueueDB;UID=faxuser;PWD=faxpass");
+			db.Open();
+			return db;
+		}
+
+		// Runs the SQL with the values in the place of its ? marks; returns the first column of its first row.
+		internal static object Sql(OdbcConnection db, string sql, params object[] values)
+		{
+			using (OdbcCommand command = new OdbcCommand(sql, db))
+			{
+				foreach (object value in values) command.Parameters.Add(new OdbcParameter(null, value));
+				return command.ExecuteScalar();
+			}
 		}
 
 		// A tag that starts this test's fax ids, so its fax_result rows are its own.
@@ -34,7 +44,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 		/// fax_status} gets its .FMI and .tif in that subfolder of Q, a FaxStatusDB row and a
 		/// fax_result row.
 		/// </summary>
-		private static FaxQueue Setup(DBClient db, params string[][] faxes)
+		private static FaxQueue Setup(OdbcConnection db, params string[][] faxes)
 		{
 			string folder = UiHelper.FreshAppData() + "Q";
 			Directory.CreateDirectory(folder);
@@ -61,17 +71,17 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 				row["SentTime"] = Modified.ToString();
 				row["FaxService"] = "Protus";
 				row["QueueFolder"] = folder;
-				db.ExecuteSmartValue("INSERT INTO fax_result (fax_result_id, to_name, to_fax, doc_type, doc_id, person_id, fax_status) "
+				Sql(db, "INSERT INTO fax_result (fax_result_id, to_name, to_fax, doc_type, doc_id, person_id, fax_status) "
 					+ "VALUES (?, 'Alice', '5551234', 'Letter', 'D7', 'P9', ?)", fax[0], fax[3]);
 			}
 			FaxStatusDB.Instance.SaveData();
 			return queue;
 		}
 
-		private static void Done(DBClient db, Form main, string tag)
+		private static void Done(OdbcConnection db, Form main, string tag)
 		{
 			if (main != null) main.Close();
-			db.ExecuteSmartValue("DELETE FROM fax_result WHERE fax_result_id LIKE ?", tag + "%");
+			Sql(db, "DELETE FROM fax_result WHERE fax_result_id LIKE ?", tag + "%");
 			db.Dispose();
 		}
 
@@ -94,7 +104,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 		public void QueueDialogListsTheDsnAndVerifyDatabaseReportsLoginAndSchemaVersion()
 		{
 			string folder = UiHelper.FreshAppData();
-			using (DBClient db = Db())
+			using (OdbcConnection db = Db())
 			using (FrmFaxFolder dialog = new FrmFaxFolder(new FaxQueue(folder, "FaxQueueDB", "faxuser", "faxpass")))
 			{
 				dialog.Show();
@@ -104,14 +114,14 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 				Assert.Equal(new[] { "Test successful" }, Boxes(dialog, "btnTestConn_Click", EventArgs.Empty));
 				try
 				{
-					db.ExecuteSmartValue("UPDATE schema_version SET version = ?", NgVersion.SchemaVersion - 1);
+					Sql(db, "UPDATE schema_version SET version = ?", NgVersion.SchemaVersion - 1);
 					Assert.Equal(new[] { "Database Schema Version is not up to date!" }, Boxes(dialog, "btnTestConn_Click", EventArgs.Empty));
-					db.ExecuteSmartValue("UPDATE schema_version SET version = ?", NgVersion.SchemaVersion + 1);
+					Sql(db, "UPDATE schema_version SET version = ?", NgVersion.SchemaVersion + 1);
 					Assert.Equal(new[] { "Software Version is older than the database!" }, Boxes(dialog, "btnTestConn_Click", EventArgs.Empty));
 				}
 				finally
 				{
-					db.ExecuteSmartValue("UPDATE schema_version SET version = ?", NgVersion.SchemaVersion);
+					Sql(db, "UPDATE schema_version SET version = ?", NgVersion.SchemaVersion);
 				}
 				UiHelper.Get<TextBox>(dialog, "txtPassword").Text = "wrong";
 				Assert.Contains("password authentication failed", Assert.Single(Boxes(dialog, "btnTestConn_Click", EventArgs.Empty)));
@@ -122,7 +132,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 		public void FaxDetailsAndTheRowTooltipShowTheDatabaseRowAndTheStatusFields()
 		{
 			string tag = Tag();
-			DBClient db = Db();
+			OdbcConnection db = Db();
 			frmFaxSvcManager main = null;
 			try
 			{
@@ -153,7 +163,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 		public void RescheduleIsRefusedWhilePendingAndOtherwiseRequeuesTheFax()
 		{
 			string tag = Tag();
-			DBClient db = Db();
+			OdbcConnection db = Db();
 			frmFaxSvcManager main = null;
 			try
 			{
@@ -174,7 +184,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 				FaxStatusDB.Instance.LoadData();
 				foreach (string id in new[] { tag + "S", tag + "F" })
 				{
-					Assert.Equal("Pending", db.ExecuteSmartValue("SELECT fax_status FROM fax_result WHERE fax_result_id = ?", id).Value);
+					Assert.Equal("Pending", Sql(db, "SELECT fax_status FROM fax_result WHERE fax_result_id = ?", id));
 					Assert.Equal("scheduled", FaxStatusDB.Instance.GetRow(id)["StatusCode"]);
 					Assert.True(File.Exists(Path.Combine(queue.FolderPath, id + ".FMI")));
 					Assert.True(File.Exists(Path.Combine(queue.FolderPath, id + ".tif")));
@@ -193,7 +203,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 		{
 			Assert.True(new FaxSvcControl().IsStopped, "the fax service is running; stop it before this test");
 			string tag = Tag();
-			DBClient db = Db();
+			OdbcConnection db = Db();
 			frmFaxSvcManager main = null;
 			try
 			{
@@ -222,7 +232,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 		[Fact]
 		public void WorkingFoldersKeepsAnEditWhileTheWindowRefreshesBehindIt()
 		{
-			DBClient db = Db();
+			OdbcConnection db = Db();
 			frmFaxSvcManager main = null;
 			try
 			{
@@ -257,7 +267,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 		[Fact]
 		public void HealthCheckReconnectsAQueueWhoseConnectionTheServerDropped()
 		{
-			DBClient db = Db();
+			OdbcConnection db = Db();
 			frmFaxSvcManager main = null;
 			try
 			{
@@ -269,7 +279,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 
 				// The server ends the queue's session (only that one: others may be using the database).
 				object pid = queue.DBClient.ExecuteSmartValue("SELECT pg_backend_pid()").Value;
-				db.ExecuteSmartValue("SELECT pg_terminate_backend(CAST(? AS integer), 5000)", pid);
+				Sql(db, "SELECT pg_terminate_backend(CAST(? AS integer), 5000)", pid);
 				Assert.False(queue.IsDBConnected);
 				UiHelper.Call(main, "timDBCheck_Tick", null, EventArgs.Empty);
 				Assert.True(queue.IsDBConnected);

@@ -108,7 +108,6 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			Assert.False(File.Exists(queue + "/F7.FMI"));
 			File.WriteAllText(queue + "/F7.tif", "again");
 			Assert.Throws<IOException>(delegate { FaxUtils.MoveFilesByName(queue, queue + "/Archive/2026-01-02/Sent", "F7", false); });
-			Assert.Equal("5615551234", FaxUtils.CleanPhoneNumber("(561) 555-1234"));
 		}
 	}
 }

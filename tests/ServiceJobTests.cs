@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Odbc;
 using System.Drawing;
 using System.IO;
 using System.Net;
@@ -144,7 +145,8 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 				Directory.CreateDirectory(Path.Combine(data, "Q1", "Sent"));
 				File.WriteAllText(Path.Combine(data, "Q1", "Sent", f2 + ".FMI"), "DocType=Letter\n");
 				File.WriteAllText(Path.Combine(data, "Q1", "Sent", f2 + ".tif"), "image");
-				queue.DBClient.ExecuteSmartValue("INSERT INTO fax_result (fax_result_id, fax_status) VALUES (?, 'Sent')", f2);
+				OdbcConnection db = DatabaseTests.Db();
+				DatabaseTests.Sql(db, "INSERT INTO fax_result (fax_result_id, fax_status) VALUES (?, 'Sent')", f2);
 
 				FaxStatusDB.Filename = WorkingFolders.FaxDbsFolder + "FaxStatusDB.xml";
 				FaxStatusDB.Instance.LoadData();
@@ -191,7 +193,8 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 				}
 				finally
 				{
-					queue.DBClient.ExecuteSmartValue("DELETE FROM fax_result WHERE fax_result_id = ?", f2);
+					DatabaseTests.Sql(db, "DELETE FROM fax_result WHERE fax_result_id = ?", f2);
+					db.Dispose();
 					queue.DBClient.Dispose();
 				}
 			});

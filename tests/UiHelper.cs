@@ -146,7 +146,6 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			WorkingFolders.SaveFile();
 			FaxStatusDB.Filename = null;
 			InboundFaxDB.Filename = null;
-			FaxDialingRuleDB.Filename = null;
 			Registry.CurrentUser.DeleteSubKeyTree(@"Software\GalraNo\EMR\Faxing\GUI", false);
 			return WorkingFolders.AppDataFolder;
 		}

@@ -1,9 +1,9 @@
 // The types that the generated client StatusReports.cs (the MyFax status reports web service,
 // https://www.protus.com/WebServices/Reports/2005/9) names but does not hold: the result types of
 // its operations, and the delegate and EventArgs of each operation's asynchronous form.
-// Written in the form wsdl.exe gives them. The result types hold only the members this program
-// reads: every result carries the reply Header (ErrorFlag, ReturnMessage), and the cover page
-// list also carries its names. GetCoverPageNameListCompletedEventArgs is in its own file.
+// Written in the form wsdl.exe gives them. The types hold only the members this program reads:
+// the cover page list result carries the reply Header (ErrorFlag, ReturnMessage), and the others
+// are empty. GetCoverPageNameListCompletedEventArgs is in its own file.
 namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.1433")]
@@ -45,18 +45,6 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.protus.com/Reports")]
     public partial class GetVoiceStatusResult {
-        
-        private ResultHeader headerField;
-        
-        /// <remarks/>
-        public ResultHeader Header {
-            get {
-                return this.headerField;
-            }
-            set {
-                this.headerField = value;
-            }
-        }
     }
     
     /// <remarks/>
@@ -66,18 +54,6 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.protus.com/Reports")]
     public partial class GetDetailVoiceStatusResult {
-        
-        private ResultHeader headerField;
-        
-        /// <remarks/>
-        public ResultHeader Header {
-            get {
-                return this.headerField;
-            }
-            set {
-                this.headerField = value;
-            }
-        }
     }
     
     /// <remarks/>
@@ -87,18 +63,6 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.protus.com/Reports")]
     public partial class GetFaxStatusResult {
-        
-        private ResultHeader headerField;
-        
-        /// <remarks/>
-        public ResultHeader Header {
-            get {
-                return this.headerField;
-            }
-            set {
-                this.headerField = value;
-            }
-        }
     }
     
     /// <remarks/>
@@ -108,18 +72,6 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.protus.com/Reports")]
     public partial class GetDetailFaxStatusResult {
-        
-        private ResultHeader headerField;
-        
-        /// <remarks/>
-        public ResultHeader Header {
-            get {
-                return this.headerField;
-            }
-            set {
-                this.headerField = value;
-            }
-        }
     }
     
     /// <remarks/>
@@ -129,18 +81,6 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.protus.com/Reports")]
     public partial class GetReceivedFaxesHistoryResult {
-        
-        private ResultHeader headerField;
-        
-        /// <remarks/>
-        public ResultHeader Header {
-            get {
-                return this.headerField;
-            }
-            set {
-                this.headerField = value;
-            }
-        }
     }
     
     /// <remarks/>
@@ -173,20 +113,8 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetVoiceStatusCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
         internal GetVoiceStatusCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <remarks/>
-        public GetVoiceStatusResult Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((GetVoiceStatusResult)(this.results[0]));
-            }
         }
     }
     
@@ -199,20 +127,8 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetVoiceStatusCSVCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
         internal GetVoiceStatusCSVCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <remarks/>
-        public string Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((string)(this.results[0]));
-            }
         }
     }
     
@@ -225,20 +141,8 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetDetailVoiceStatusCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
         internal GetDetailVoiceStatusCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <remarks/>
-        public GetDetailVoiceStatusResult Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((GetDetailVoiceStatusResult)(this.results[0]));
-            }
         }
     }
     
@@ -251,20 +155,8 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetDetailVoiceStatusCSVCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
         internal GetDetailVoiceStatusCSVCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <remarks/>
-        public string Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((string)(this.results[0]));
-            }
         }
     }
     
@@ -277,20 +169,8 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetFaxStatusCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
         internal GetFaxStatusCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <remarks/>
-        public GetFaxStatusResult Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((GetFaxStatusResult)(this.results[0]));
-            }
         }
     }
     
@@ -303,20 +183,8 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetFaxStatusCSVCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
         internal GetFaxStatusCSVCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <remarks/>
-        public string Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((string)(this.results[0]));
-            }
         }
     }
     
@@ -329,20 +197,8 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetDetailFaxStatusCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
         internal GetDetailFaxStatusCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <remarks/>
-        public GetDetailFaxStatusResult Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((GetDetailFaxStatusResult)(this.results[0]));
-            }
         }
     }
     
@@ -355,20 +211,8 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetDetailFaxStatusCSVCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
         internal GetDetailFaxStatusCSVCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <remarks/>
-        public string Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((string)(this.results[0]));
-            }
         }
     }
     
@@ -381,20 +225,8 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetReceivedFaxesHistoryCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
         internal GetReceivedFaxesHistoryCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <remarks/>
-        public GetReceivedFaxesHistoryResult Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((GetReceivedFaxesHistoryResult)(this.results[0]));
-            }
         }
     }
     
@@ -407,20 +239,8 @@ namespace GalraNo.Faxing.FaxSvcManager.ProtusWebService {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetReceivedFaxesHistoryCSVCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
         internal GetReceivedFaxesHistoryCSVCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <remarks/>
-        public string Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((string)(this.results[0]));
-            }
         }
     }
     

@@ -7,15 +7,14 @@
 // Usage: mono MyFaxService.exe PORT USERID PASSWORD
 // It serves SOAP 1.1 over HTTP at http://localhost:PORT/ until it is killed. The one account it
 // knows is the USERID and PASSWORD it was started with:
-//  - GetCoverPageNameList with that account: a result whose Header.ErrorFlag is false, plus a
-//    few cover page names;
+//  - GetCoverPageNameList with that account: a result whose Header.ErrorFlag is false;
 //  - with any other id or password: Header.ErrorFlag true and ReturnMessage
 //    "Invalid user ID or password";
 //  - any other operation, or a request it can't read: a SOAP fault (HTTP 500).
 // The reply has exactly the shape the generated client deserializes:
 //   GetCoverPageNameListResponse (https://www.protus.com/WebServices/Reports/2005/2)
 //     GetCoverPageNameListResult (http://www.protus.com/Reports)
-//       Header { ErrorFlag, ReturnMessage }, CoverPageNames { CoverPageName* }
+//       Header { ErrorFlag, ReturnMessage }
 using System;
 using System.IO;
 using System.Net;
@@ -31,8 +30,6 @@ namespace MyFaxService
         private const string ResultNs = "http://www.protus.com/Reports";
         private const string CoverPageAction = "https://www.protus.com/WebServices/Reports/2005/9/GetCoverPageNameList";
         private const string InvalidLogin = "Invalid user ID or password";
-
-        private static readonly string[] CoverPageNames = { "Standard", "Confidential", "Urgent" };
 
         private static long accountId;
         private static string accountPassword;
@@ -152,15 +149,6 @@ namespace MyFaxService
                 w.WriteElementString("ErrorFlag", ResultNs, valid ? "false" : "true");
                 w.WriteElementString("ReturnMessage", ResultNs, valid ? "Success" : InvalidLogin);
                 w.WriteEndElement();
-                if (valid)
-                {
-                    w.WriteStartElement("CoverPageNames", ResultNs);
-                    foreach (string name in CoverPageNames)
-                    {
-                        w.WriteElementString("CoverPageName", ResultNs, name);
-                    }
-                    w.WriteEndElement();
-                }
                 w.WriteEndElement();
                 w.WriteEndElement();
             });

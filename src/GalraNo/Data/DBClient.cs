@@ -78,27 +78,18 @@ namespace GalraNo.Data
 
 		/// <summary>
 		/// Returns the first column of the first row; Value is null when there is no row.
-		/// Values of the parameters take the place of the ? marks in the SQL, in order.
 		/// </summary>
-		public SmartValue ExecuteSmartValue(string sql, params object[] parameters)
+		public SmartValue ExecuteSmartValue(string sql)
 		{
-			using (OdbcCommand command = CreateCommand(sql, parameters))
+			using (OdbcCommand command = CreateCommand(sql))
 			{
 				return new SmartValue(command.ExecuteScalar());
 			}
 		}
 
-		internal OdbcCommand CreateCommand(string sql, object[] parameters)
+		internal OdbcCommand CreateCommand(string sql)
 		{
-			OdbcCommand command = new OdbcCommand(sql, m_connection);
-			if (parameters != null)
-			{
-				foreach (object parameter in parameters)
-				{
-					command.Parameters.Add(new OdbcParameter(null, parameter ?? DBNull.Value));
-				}
-			}
-			return command;
+			return new OdbcCommand(sql, m_connection);
 		}
 
 		public void Dispose()

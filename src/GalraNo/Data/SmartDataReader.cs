@@ -11,9 +11,9 @@ namespace GalraNo.Data
 		private OdbcCommand m_command;
 		private OdbcDataReader m_reader;
 
-		public SmartDataReader(string sql, DBClient client, params object[] parameters)
+		public SmartDataReader(string sql, DBClient client)
 		{
-			m_command = client.CreateCommand(sql, parameters);
+			m_command = client.CreateCommand(sql);
 			m_reader = m_command.ExecuteReader();
 		}
 

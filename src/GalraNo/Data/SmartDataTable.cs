@@ -14,9 +14,9 @@ namespace GalraNo.Data
 		private OdbcCommandBuilder m_builder;
 		private DataTable m_table;
 
-		public SmartDataTable(string sql, DBClient client, params object[] parameters)
+		public SmartDataTable(string sql, DBClient client)
 		{
-			m_adapter = new OdbcDataAdapter(client.CreateCommand(sql, parameters));
+			m_adapter = new OdbcDataAdapter(client.CreateCommand(sql));
 			m_builder = new OdbcCommandBuilder(m_adapter);
 			m_table = new DataTable();
 			m_adapter.Fill(m_table);

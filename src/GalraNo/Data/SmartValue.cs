@@ -19,10 +19,5 @@ namespace GalraNo.Data
 		{
 			get { return m_value; }
 		}
-
-		public override string ToString()
-		{
-			return (m_value == null) ? string.Empty : m_value.ToString();
-		}
 	}
 }

@@ -20,12 +20,10 @@ namespace GalraNo.Faxing.FaxInterface
 	}
 
 	/// <summary>
-	/// Holds the one FaxDialingRuleTable, whose file is FaxDialingRuleDB.xml of the FaxDBS folder
-	/// unless Filename names another.
+	/// Holds the one FaxDialingRuleTable, whose file is FaxDialingRuleDB.xml of the FaxDBS folder.
 	/// </summary>
 	public class FaxDialingRuleDB
 	{
-		public static string Filename;
 		private static FaxDialingRuleTable m_instance;
 
 		public static FaxDialingRuleTable Instance
@@ -46,7 +44,7 @@ namespace GalraNo.Faxing.FaxInterface
 
 		protected override string FilePath
 		{
-			get { return FaxDialingRuleDB.Filename ?? WorkingFolders.FaxDbsFolder + "FaxDialingRuleDB.xml"; }
+			get { return WorkingFolders.FaxDbsFolder + "FaxDialingRuleDB.xml"; }
 		}
 
 		protected override void DefineColumns(DataColumnCollection columns)

@@ -21,11 +21,6 @@ namespace GalraNo.Faxing.FaxInterface
 		{
 			get { return m_name; }
 		}
-
-		public override string ToString()
-		{
-			return m_name;
-		}
 	}
 
 	/// <summary>
