@@ -163,8 +163,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			RichTextBox log = UiHelper.Get<RichTextBox>(main, "textStatus");
 			Assert.False(log.Visible);
 
-			main.GetType().GetMethod("toolBar1_ButtonClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-				.Invoke(main, new object[] { null, new ToolBarButtonClickEventArgs(UiHelper.Get<ToolBarButton>(main, "tbbShowSvcInfo")) });
+			UiHelper.Call(main, "toolBar1_ButtonClick", null, new ToolBarButtonClickEventArgs(UiHelper.Get<ToolBarButton>(main, "tbbShowSvcInfo")));
 			Assert.True(log.Visible);
 			Assert.Contains("disk D full", log.Text);
 			Assert.Contains("fax sent", log.Text);

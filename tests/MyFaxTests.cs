@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using GalraNo.Faxing.FaxInterface;
 using Xunit;
@@ -23,10 +21,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 		{
 			UiHelper.FreshAppData();
 			ServerParams.FaxService = ServerType.Protus;
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
+			int port = ServiceJobTests.FreePort();
 			SettingsBase settings = (SettingsBase)typeof(frmServerConfig).Assembly
 				.GetType("GalraNo.Faxing.FaxSvcManager.Properties.Settings").GetProperty("Default").GetValue(null, null);
 			object url = settings[UrlSetting];

@@ -31,10 +31,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			int savedPort = ServerParams.HttpPort;
 			string settings = Path.Combine(AppParams.AppDir, "ServerParams.xml");
 			byte[] savedSettings = File.Exists(settings) ? File.ReadAllBytes(settings) : null;
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			ServerParams.HttpPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
+			ServerParams.HttpPort = FreePort();
 			ServerParams.SaveFile();
 			try
 			{
@@ -46,6 +43,15 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 				ServerParams.HttpPort = savedPort;
 				if (savedSettings != null) File.WriteAllBytes(settings, savedSettings); else File.Delete(settings);
 			}
+		}
+
+		internal static int FreePort()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
 		}
 
 		private static string SvcState(frmFaxSvcManager main)

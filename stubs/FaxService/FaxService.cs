@@ -114,9 +114,10 @@ namespace GalraNo.Faxing.FaxService
 					foreach (FaxQueue queue in WorkingFolders.FaxQueues)
 					{
 						queue.CheckDatabaseConnection();
-						all &= queue.IsDBConnected;
+						bool connected = queue.IsDBConnected;
+						all &= connected;
 						details.AppendFormat("{0} ({1}): {2}\n", queue.FolderPath, queue.DataSource,
-							queue.IsDBConnected ? "Connected" : "Disconnected");
+							connected ? "Connected" : "Disconnected");
 					}
 					if (name == "GetDBConnectionStatus")
 					{
@@ -124,7 +125,6 @@ namespace GalraNo.Faxing.FaxService
 					}
 					return details.Length == 0 ? "No fax queues" : details.ToString().TrimEnd('\n');
 				case "DeleteFaxStatusRecord":
-					FaxStatusDB.Filename = WorkingFolders.FaxDbsFolder + "FaxStatusDB.xml";
 					FaxStatusDB.Instance.LoadData();
 					DataRow row = FaxStatusDB.Instance.GetRow(query["faxId"]);
 					if (row == null)

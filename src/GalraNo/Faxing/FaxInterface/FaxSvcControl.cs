@@ -70,15 +70,7 @@ namespace GalraNo.Faxing.FaxInterface
 					launcher.WaitForExit();
 				}
 				// Running once the daemon has written its lock file and its status port answers.
-				DateTime deadline = DateTime.Now + Timeout;
-				while (DateTime.Now < deadline)
-				{
-					if (IsRunning && PortAnswers(ServerParams.HttpPort))
-					{
-						return true;
-					}
-					Thread.Sleep(250);
-				}
+				return WaitFor(delegate { return IsRunning && PortAnswers(ServerParams.HttpPort); });
 			}
 			catch (Exception ex)
 			{
@@ -110,15 +102,7 @@ namespace GalraNo.Faxing.FaxInterface
 				{
 					kill.WaitForExit();
 				}
-				DateTime deadline = DateTime.Now + Timeout;
-				while (DateTime.Now < deadline)
-				{
-					if (MonoServicePid() == 0)
-					{
-						return true;
-					}
-					Thread.Sleep(250);
-				}
+				return WaitFor(delegate { return MonoServicePid() == 0; });
 			}
 			catch (Exception ex)
 			{
@@ -167,6 +151,23 @@ namespace GalraNo.Faxing.FaxInterface
 			{
 				return null;
 			}
+		}
+
+		/// <summary>
+		/// Checks done every 250 ms until it holds (true) or Timeout has passed (false).
+		/// </summary>
+		private static bool WaitFor(Func<bool> done)
+		{
+			DateTime deadline = DateTime.Now + Timeout;
+			while (DateTime.Now < deadline)
+			{
+				if (done())
+				{
+					return true;
+				}
+				Thread.Sleep(250);
+			}
+			return false;
 		}
 
 		/// <summary>

@@ -32,7 +32,8 @@ namespace GalraNo.Faxing.FaxInterface
 
 		/// <summary>
 		/// Moves the fax's own files of folder "from" (those whose name up to its first '.' is
-		/// faxId) into folder "to", making it when missing. An existing file in "to" is replaced only when overwrite is set.
+		/// faxId) into folder "to", making it when missing. An existing file in "to" is replaced
+		/// only when overwrite is set.
 		/// </summary>
 		public static void MoveFilesByName(string from, string to, string faxId, bool overwrite)
 		{
