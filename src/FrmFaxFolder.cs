@@ -335,6 +335,10 @@ namespace GalraNo.Faxing.FaxSvcManager
 			// IndexOf gives -1 when the stored DSN is not a system DSN on this machine, which
 			// leaves nothing selected. A match raises cmbDataSource_SelectedIndexChanged.
 			this.cmbDataSource.SelectedIndex = this.cmbDataSource.Items.IndexOf(m_faxQueue.DataSource);
+            // The stored provider credentials are loaded in every case, since OK copies the boxes
+            // back to the queue.
+            this.txtRightFaxUserId.Text = this.m_faxQueue.RightFaxUserId;
+            this.txtRightFaxPassword.Text = this.m_faxQueue.RightFaxPassword;
             // Per-queue provider credentials are editable only for RightFax when queues do not
             // share one login.
             if (ServerParams.FaxService == ServerType.RightFax
@@ -345,8 +349,6 @@ namespace GalraNo.Faxing.FaxSvcManager
                 this.txtRightFaxPassword.Enabled = true;
                 this.lblRightFaxUserId.Enabled = true;
                 this.lblRightFaxPassword.Enabled = true;
-                this.txtRightFaxUserId.Text = this.m_faxQueue.RightFaxUserId;
-                this.txtRightFaxPassword.Text = this.m_faxQueue.RightFaxPassword;
             }
 			// These resets must come last, because assigning the text boxes and the selection
 			// above raises change handlers that may enable the buttons.

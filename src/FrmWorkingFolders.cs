@@ -269,7 +269,8 @@ namespace GalraNo.Faxing.FaxSvcManager
 		private void btnAddFolder_Click(object sender, System.EventArgs e)
 		{
          FaxQueue faxQueue = new FaxQueue();
-         if ( DialogResult.OK == new FrmFaxFolder( faxQueue ).ShowDialog() )
+         using ( FrmFaxFolder frmFaxFolder = new FrmFaxFolder( faxQueue ) )
+         if ( DialogResult.OK == frmFaxFolder.ShowDialog() )
          {
             m_queueList.Add( faxQueue );
             RefreshListView();
@@ -290,7 +291,8 @@ namespace GalraNo.Faxing.FaxSvcManager
 
          // The dialog is given the list's own object, so nothing is copied back here. The refresh
          // clears all rows, which drops the selection, so Edit and Delete are disabled again.
-         if ( DialogResult.OK == new FrmFaxFolder( faxQueue ).ShowDialog() )
+         using ( FrmFaxFolder frmFaxFolder = new FrmFaxFolder( faxQueue ) )
+         if ( DialogResult.OK == frmFaxFolder.ShowDialog() )
          {
             RefreshListView();
             btnDelFolder.Enabled = false;

@@ -1497,17 +1497,22 @@ namespace GalraNo.Faxing.FaxSvcManager
             statuses["Pending"] = 0;
 
             // Working folders are re-read here, so a folder changed in the dialog moves the
-            // database path too. The watcher is re-pointed only when the directory differs, and
-            // raising is switched off around the Path change, then back on for the new folder.
+            // database paths too. Both files are in that folder, so the two watchers are re-pointed
+            // only when the directory differs, and raising is switched off around each Path
+            // change, then back on for the new folder.
             WorkingFolders.Initialize(true);
             // The folder value is joined to the file name with no separator, so it has to end with
             // one.
             FaxStatusDB.Filename = WorkingFolders.FaxDbsFolder + "FaxStatusDB.xml";
+            FaxInterface.InboundFaxDB.Filename = WorkingFolders.FaxDbsFolder + "InboundFaxDB.xml";
             if (Path.GetDirectoryName(FaxStatusDB.Filename) != faxDBFileWatcher.Path)
             {
                 faxDBFileWatcher.EnableRaisingEvents = false;
                 faxDBFileWatcher.Path = Path.GetDirectoryName(FaxStatusDB.Filename);
                 faxDBFileWatcher.EnableRaisingEvents = true;
+                inboundFaxDBFileWatcher.EnableRaisingEvents = false;
+                inboundFaxDBFileWatcher.Path = faxDBFileWatcher.Path;
+                inboundFaxDBFileWatcher.EnableRaisingEvents = true;
             }
 
             FaxStatusDB.Instance.LoadData();
@@ -1528,10 +1533,11 @@ namespace GalraNo.Faxing.FaxSvcManager
             {
                 Cursor.Current = Cursors.WaitCursor;
 
-                // BeginUpdate stops the list repainting for each added row. The matching EndUpdate
-                // is in the finally block, so an exception while loading rows still leaves the
-                // outbound list drawable.
+                // BeginUpdate stops the lists repainting for each added row. The matching EndUpdate
+                // calls are in the finally block, so an exception while loading rows still leaves
+                // both lists drawable.
                 lvwFaxStatus.BeginUpdate();
+                lvwInboundFax.BeginUpdate();
                 lvwFaxStatus.Items.Clear();
 
                 int rows = 0;
@@ -1595,6 +1601,13 @@ namespace GalraNo.Faxing.FaxSvcManager
                     }
                 }
 
+                // Give the rows that are still listed back the checks and selection noted above.
+                foreach (ListViewItem lvi in lvwFaxStatus.Items)
+                {
+                    lvi.Checked = checkedItems.ContainsKey(lvi.Tag);
+                    lvi.Selected = selectedItems.ContainsKey(lvi.Tag);
+                }
+
                 // For the All filter the suffix is empty, giving "View all " or "View last 100 ".
                 // Otherwise it reads, for example, "View last 100 Failed".
                 string currentViewText = string.Empty;
@@ -1607,7 +1620,6 @@ namespace GalraNo.Faxing.FaxSvcManager
                     statusDisplayStyle.Text = "View last 100 " + currentViewText;
 
                 //Inbound lines 
-                lvwInboundFax.BeginUpdate();
                 lvwInboundFax.Items.Clear();
                 rows = 0;
                 // Inbound rows are not filtered by age or status. Only the 100-row cap applies,
@@ -1626,7 +1638,6 @@ namespace GalraNo.Faxing.FaxSvcManager
                         break;
                     }
                 }
-                lvwInboundFax.EndUpdate();
 
                 // Update count in the status view
                 pendingCount = int.Parse(statuses["Pending"].ToString());
@@ -1648,6 +1659,7 @@ namespace GalraNo.Faxing.FaxSvcManager
             finally
             {
                 lvwFaxStatus.EndUpdate();
+                lvwInboundFax.EndUpdate();
                 Cursor.Current = Cursors.Default;
                 lvwFaxStatus.Refresh();
             }
@@ -2347,7 +2359,8 @@ namespace GalraNo.Faxing.FaxSvcManager
                 if (canMove)
                 {
                     existingRow = FaxStatusDB.Instance.GetRow(sFaxID);
-                    DateTime modifiedTime = DateTime.Parse((string)existingRow["ModifiedTime"]);
+                    // With no local record left, the files are archived under today's date.
+                    DateTime modifiedTime = existingRow != null ? DateTime.Parse((string)existingRow["ModifiedTime"]) : DateTime.Now;
                     // Files are archived under <queue>\Archive\<yyyy-MM-dd of
                     // ModifiedTime>\<status>\. Example: a Failed fax last modified on a given day
                     // moves from <queue>\Failed\ to <queue>\Archive\<that day>\Failed\.
@@ -2917,7 +2930,7 @@ namespace GalraNo.Faxing.FaxSvcManager
                             {
                                 sb.AppendFormat("Fax Result Id = {0}\n", reader["fax_result_id"].Value);
                                 sb.AppendFormat("To Name = {0}\n", reader["to_name"].Value);
-                                sb.AppendFormat("To Company = {0}\n", reader["to_name"].Value);
+                                sb.AppendFormat("To Company = {0}\n", reader["to_company"].Value);
                                 sb.AppendFormat("Fax# = {0}\n", reader["to_fax"].Value);
                                 sb.AppendFormat("Doc Type = {0}\n", reader["doc_type"].Value);
                                 sb.AppendFormat("Doc ID = {0}\n", reader["doc_id"].Value);

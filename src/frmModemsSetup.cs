@@ -297,6 +297,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 			if (progressCounter > 60)
 			{
 				timProgress.Enabled = false;
+				cmdAutoDetect.Enabled = true;
 				cmdOK.Enabled = true;
 				lblStatus.Text = "Modem detection failed";
 			}			

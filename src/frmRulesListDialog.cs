@@ -173,11 +173,11 @@ namespace GalraNo.Faxing.FaxSvcManager
 
                 if (dialingRule.Enabled)
                 {
-                    item.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
+                    item.ForeColor = System.Drawing.SystemColors.WindowText;
                 }
                 else
                 {
-                    item.ForeColor = System.Drawing.SystemColors.InactiveCaptionText;
+                    item.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
                 GalraNo.Faxing.FaxInterface.FaxDialingRuleDB.Instance.UpdateAndSave(dialingRule);
                 GalraNo.Faxing.FaxInterface.ServerParams.LoadDialingRules();
@@ -201,6 +201,7 @@ namespace GalraNo.Faxing.FaxSvcManager
                 item.Name = dialingRule.RuleId.ToString();
                 item.Tag = dialingRule.RuleId.ToString();
                 item.Checked = dialingRule.Enabled;
+                item.ForeColor = dialingRule.Enabled ? System.Drawing.SystemColors.WindowText : System.Drawing.SystemColors.GrayText;
 
                 item.SubItems.Add(dialingRule.Mask);
                 item.SubItems.Add(dialingRule.StripAtPosition.ToString());

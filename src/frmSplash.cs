@@ -26,9 +26,9 @@ namespace GalraNo.Faxing.FaxSvcManager
 		private bool bFirst = true;
 		
 		[DllImport("user32.dll")]
-		static extern long OpenIcon(long hwnd);
+		static extern bool OpenIcon(IntPtr hwnd);
 		[DllImport("user32.dll")] // set windows handler as foreground.
-		static extern long SetForegroundWindow(long hwnd);
+		static extern bool SetForegroundWindow(IntPtr hwnd);
 
 		public frmSplash()
 		{
@@ -49,8 +49,10 @@ namespace GalraNo.Faxing.FaxSvcManager
 			Process[] psTemp = Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName);
 			if (psTemp.Length > 1)
 			{
-				OpenIcon((long) psTemp[0].MainWindowHandle);
-				SetForegroundWindow((long) psTemp[0].MainWindowHandle);
+				// The list holds this process too, in no set place: take the other one.
+				Process running = psTemp[0].Id == Process.GetCurrentProcess().Id ? psTemp[1] : psTemp[0];
+				OpenIcon(running.MainWindowHandle);
+				SetForegroundWindow(running.MainWindowHandle);
  			}
 			else
 			{

@@ -238,6 +238,10 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			{
 				string folder = Setup(db).FolderPath;
 				Directory.CreateDirectory(folder + "2");
+				// Stored provider credentials, which the dialog shows disabled for this service.
+				WorkingFolders.FaxQueues[0].RightFaxUserId = "rfuser";
+				WorkingFolders.FaxQueues[0].RightFaxPassword = "rfpass";
+				WorkingFolders.SaveFile();
 				main = UiHelper.ShowMain();
 				FaxQueue kept = WorkingFolders.FaxQueues[0];
 				using (FrmWorkingFolders dialog = new FrmWorkingFolders())
@@ -257,6 +261,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 				UiHelper.Call(main, "UpdateStatusDisplay");
 				Assert.Equal(folder + "2", WorkingFolders.FaxQueues[0].FolderPath);
 				Assert.Same(kept, WorkingFolders.FaxQueues[0]);
+				Assert.Equal(new[] { "rfuser", "rfpass" }, new[] { kept.RightFaxUserId, kept.RightFaxPassword });
 			}
 			finally
 			{
@@ -274,6 +279,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 				Setup(db);
 				main = UiHelper.ShowMain();
 				FaxQueue queue = WorkingFolders.FaxQueues[0];
+				Assert.True(UiHelper.Get<System.Windows.Forms.Timer>(main, "timDBCheck").Enabled);
 				UiHelper.Call(main, "timDBCheck_Tick", null, EventArgs.Empty);
 				Assert.True(queue.IsDBConnected);
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using GalraNo.Faxing.FaxInterface;
 using Xunit;
@@ -93,6 +94,11 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			Assert.Equal("Failed", items["F2"].SubItems[8].Text);
 			Assert.Equal("Pending", items["F3"].SubItems[8].Text);
 			Assert.Equal(0, items["F3"].ImageIndex);
+			items["F1"].Checked = true;
+			items["F2"].Selected = true;
+			UiHelper.Call(main, "menuViewRefresh_Click", null, EventArgs.Empty);
+			Assert.Equal("F1", Assert.Single(list.CheckedItems.Cast<ListViewItem>()).Tag);
+			Assert.Equal("F2", Assert.Single(list.SelectedItems.Cast<ListViewItem>()).Tag);
 
 			UiHelper.Call(main, "mnuViewItems_Click", UiHelper.Get<MenuItem>(main, "ctxMenuItemSentItems"), EventArgs.Empty);
 			Assert.True(UiHelper.Get<MenuItem>(main, "menuViewSentItems").Checked);
@@ -139,6 +145,18 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 				Assert.Equal(Color.Red, inbound.Items[0].ForeColor);
 				Assert.Equal("0 pending, 0 failed, 0 sent, 2 received", Status(main, "statusFaxCount"));
 				Assert.True(UiHelper.Get<MenuItem>(main, "mnuShowInbound").Enabled);
+
+				// After a change of working folders the list and its watcher follow the new folder's file.
+				WorkingFolders.AppDataFolder = WorkingFolders.AppDataFolder + "Moved";
+				WorkingFolders.SaveFile();
+				string moved = "<InboundFaxDB><InboundFax><FaxID>I3</FaxID><ReceivedDateTime>2026-12-13T10:00:00</ReceivedDateTime>"
+					+ "<PortNumber>3</PortNumber><Status>Received</Status></InboundFax></InboundFaxDB>";
+				File.WriteAllText(WorkingFolders.FaxDbsFolder + "InboundFaxDB.xml", moved);
+				UiHelper.Call(main, "menuViewRefresh_Click", null, EventArgs.Empty);
+				Assert.Equal("I3", Assert.Single(inbound.Items.Cast<ListViewItem>()).Tag);
+				typeof(frmFaxSvcManager).GetField("m_bStatusChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(main, false);
+				File.WriteAllText(WorkingFolders.FaxDbsFolder + "InboundFaxDB.xml", moved.Replace("I3", "I4"));
+				UiHelper.PumpUntil(delegate { return UiHelper.Get<bool>(main, "m_bStatusChanged"); });
 
 				SplitContainer split = UiHelper.Get<SplitContainer>(main, "spcMainForm");
 				bool collapsed = split.Panel1Collapsed;

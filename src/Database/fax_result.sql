@@ -6,12 +6,15 @@ CREATE TABLE IF NOT EXISTS fax_result
 (
     fax_result_id varchar(64) PRIMARY KEY,
     to_name       varchar(255),
+    to_company    varchar(255),
     to_fax        varchar(64),
     doc_type      varchar(64),
     doc_id        varchar(64),
     person_id     varchar(64),
     fax_status    varchar(32) NOT NULL DEFAULT 'Pending'
 );
+-- A database made before to_company was in the table gets the column here.
+ALTER TABLE fax_result ADD COLUMN IF NOT EXISTS to_company varchar(255);
 
 -- One row: the schema version, which NgVersion.SchemaVersion must equal.
 CREATE TABLE IF NOT EXISTS schema_version
