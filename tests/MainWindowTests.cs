@@ -115,10 +115,10 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 
 			// Last 100 refreshes on its own once the file changes.
 			UiHelper.Call(main, "menuDisplayStyle_Click", UiHelper.Get<MenuItem>(main, "menuLast100"), EventArgs.Empty);
-			typeof(frmFaxSvcManager).GetField("m_bStatusChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(main, false);
+			UiHelper.Set(main, "m_bStatusChanged", false);
 			WriteOutbound(new[] { "F5", "Erin", "Cancelled", "0" });
 			UiHelper.PumpUntil(delegate { return UiHelper.Get<bool>(main, "m_bStatusChanged"); });
-			typeof(frmFaxSvcManager).GetField("m_lastViewUpdate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(main, DateTime.MinValue);
+			UiHelper.Set(main, "m_lastViewUpdate", DateTime.MinValue);
 			UiHelper.PumpUntil(delegate { return list.Items.Count == 4; });
 			Assert.Equal("1 pending, 2 failed, 1 sent", Status(main, "statusFaxCount"));
 			main.Close();
@@ -154,7 +154,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 				File.WriteAllText(WorkingFolders.FaxDbsFolder + "InboundFaxDB.xml", moved);
 				UiHelper.Call(main, "menuViewRefresh_Click", null, EventArgs.Empty);
 				Assert.Equal("I3", Assert.Single(inbound.Items.Cast<ListViewItem>()).Tag);
-				typeof(frmFaxSvcManager).GetField("m_bStatusChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(main, false);
+				UiHelper.Set(main, "m_bStatusChanged", false);
 				File.WriteAllText(WorkingFolders.FaxDbsFolder + "InboundFaxDB.xml", moved.Replace("I3", "I4"));
 				UiHelper.PumpUntil(delegate { return UiHelper.Get<bool>(main, "m_bStatusChanged"); });
 

@@ -23,6 +23,11 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
 		}
 
+		public static void Set(object target, string name, object value)
+		{
+			target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+		}
+
 		public static object Call(object target, string name, params object[] args)
 		{
 			MethodInfo method = target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
