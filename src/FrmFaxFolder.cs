@@ -24,8 +24,8 @@ namespace GalraNo.Faxing.FaxSvcManager
 		#region Windows Variables
 
 		private System.Windows.Forms.Button btnOK;
-		private System.Windows.Forms.Button btnCnacel;
-		private System.Windows.Forms.Button btnAppDataFolderBrowse;
+		private System.Windows.Forms.Button btnCancel;
+		private System.Windows.Forms.Button btnFaxFolderBrowse;
 		private System.Windows.Forms.TextBox txtFaxFolder;
 		private System.Windows.Forms.FolderBrowserDialog folderBrowserDlg;
 		private System.Windows.Forms.ComboBox cmbDataSource;
@@ -81,8 +81,8 @@ namespace GalraNo.Faxing.FaxSvcManager
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmFaxFolder));
 			this.btnOK = new System.Windows.Forms.Button();
-			this.btnCnacel = new System.Windows.Forms.Button();
-			this.btnAppDataFolderBrowse = new System.Windows.Forms.Button();
+			this.btnCancel = new System.Windows.Forms.Button();
+			this.btnFaxFolderBrowse = new System.Windows.Forms.Button();
 			this.txtFaxFolder = new System.Windows.Forms.TextBox();
 			this.folderBrowserDlg = new System.Windows.Forms.FolderBrowserDialog();
 			this.cmbDataSource = new System.Windows.Forms.ComboBox();
@@ -113,24 +113,24 @@ namespace GalraNo.Faxing.FaxSvcManager
 			this.btnOK.Text = "&OK";
 			this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
 			// 
-			// btnCnacel
+			// btnCancel
 			// 
-			this.btnCnacel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnCnacel.Location = new System.Drawing.Point(270, 268);
-			this.btnCnacel.Name = "btnCnacel";
-			this.btnCnacel.Size = new System.Drawing.Size(68, 24);
-			this.btnCnacel.TabIndex = 17;
-			this.btnCnacel.Text = "&Cancel";
+			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.btnCancel.Location = new System.Drawing.Point(270, 268);
+			this.btnCancel.Name = "btnCancel";
+			this.btnCancel.Size = new System.Drawing.Size(68, 24);
+			this.btnCancel.TabIndex = 17;
+			this.btnCancel.Text = "&Cancel";
 			// 
-			// btnAppDataFolderBrowse
+			// btnFaxFolderBrowse
 			// 
-			this.btnAppDataFolderBrowse.Image = ((System.Drawing.Image)(resources.GetObject("btnAppDataFolderBrowse.Image")));
-			this.btnAppDataFolderBrowse.Location = new System.Drawing.Point(270, 22);
-			this.btnAppDataFolderBrowse.Name = "btnAppDataFolderBrowse";
-			this.btnAppDataFolderBrowse.Size = new System.Drawing.Size(31, 21);
-			this.btnAppDataFolderBrowse.TabIndex = 2;
-			this.btnAppDataFolderBrowse.TextAlign = System.Drawing.ContentAlignment.TopCenter;
-			this.btnAppDataFolderBrowse.Click += new System.EventHandler(this.btnAppDataFolderBrowse_Click);
+			this.btnFaxFolderBrowse.Image = ((System.Drawing.Image)(resources.GetObject("btnFaxFolderBrowse.Image")));
+			this.btnFaxFolderBrowse.Location = new System.Drawing.Point(270, 22);
+			this.btnFaxFolderBrowse.Name = "btnFaxFolderBrowse";
+			this.btnFaxFolderBrowse.Size = new System.Drawing.Size(31, 21);
+			this.btnFaxFolderBrowse.TabIndex = 2;
+			this.btnFaxFolderBrowse.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+			this.btnFaxFolderBrowse.Click += new System.EventHandler(this.btnFaxFolderBrowse_Click);
 			// 
 			// txtFaxFolder
 			// 
@@ -273,7 +273,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 			// grbFaxQueueFolder
 			// 
 			this.grbFaxQueueFolder.Controls.Add(this.txtFaxFolder);
-			this.grbFaxQueueFolder.Controls.Add(this.btnAppDataFolderBrowse);
+			this.grbFaxQueueFolder.Controls.Add(this.btnFaxFolderBrowse);
 			this.grbFaxQueueFolder.Location = new System.Drawing.Point(14, 9);
 			this.grbFaxQueueFolder.Name = "grbFaxQueueFolder";
 			this.grbFaxQueueFolder.Size = new System.Drawing.Size(324, 59);
@@ -289,7 +289,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 			this.Controls.Add(this.grbFaxProviderCredentials);
 			this.Controls.Add(this.grpDatabaseConnection);
 			this.Controls.Add(this.btnTestConn);
-			this.Controls.Add(this.btnCnacel);
+			this.Controls.Add(this.btnCancel);
 			this.Controls.Add(this.btnOK);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -357,7 +357,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 			this.m_dbVerified = false;
 		}
 
-		private void btnAppDataFolderBrowse_Click(object sender, System.EventArgs e)
+		private void btnFaxFolderBrowse_Click(object sender, System.EventArgs e)
 		{
 			this.folderBrowserDlg.SelectedPath = this.txtFaxFolder.Text;
 			if (DialogResult.OK == this.folderBrowserDlg.ShowDialog())

@@ -134,14 +134,14 @@ namespace GalraNo.Faxing.FaxSvcManager
         private RichTextBox textStatus;
         private Splitter splMainFormSplitter;
         private ListView lvwInboundFax;
-        private ColumnHeader colOutFaxHeader;
+        private ColumnHeader colInboundHeader;
         private ColumnHeader colProviderId;
         private ColumnHeader colReceivedDateTime;
         private ColumnHeader colProcessedDateTime;
         private ColumnHeader colPortNumber;
         private ColumnHeader colSenderId;
-        private ColumnHeader colOutFaxStatus;
-        private ColumnHeader colDescritpion;
+        private ColumnHeader colInboundStatus;
+        private ColumnHeader colDescription;
         private FileSystemWatcher inboundFaxDBFileWatcher;
         private ColumnHeader colFileName;
         private ToolBarButton toolBarButton1;
@@ -293,15 +293,15 @@ namespace GalraNo.Faxing.FaxSvcManager
             this.colScheduledTime = new System.Windows.Forms.ColumnHeader();
             this.colCompletedTime = new System.Windows.Forms.ColumnHeader();
             this.lvwInboundFax = new System.Windows.Forms.ListView();
-            this.colOutFaxHeader = new System.Windows.Forms.ColumnHeader();
+            this.colInboundHeader = new System.Windows.Forms.ColumnHeader();
             this.colReceivedDateTime = new System.Windows.Forms.ColumnHeader();
             this.colProcessedDateTime = new System.Windows.Forms.ColumnHeader();
             this.colProviderId = new System.Windows.Forms.ColumnHeader();
             this.colPortNumber = new System.Windows.Forms.ColumnHeader();
             this.colSenderId = new System.Windows.Forms.ColumnHeader();
-            this.colOutFaxStatus = new System.Windows.Forms.ColumnHeader();
+            this.colInboundStatus = new System.Windows.Forms.ColumnHeader();
             this.colFileName = new System.Windows.Forms.ColumnHeader();
-            this.colDescritpion = new System.Windows.Forms.ColumnHeader();
+            this.colDescription = new System.Windows.Forms.ColumnHeader();
             this.timDBCheck = new System.Windows.Forms.Timer(this.components);
             this.splMainFormSplitter = new System.Windows.Forms.Splitter();
             this.textStatus = new System.Windows.Forms.RichTextBox();
@@ -921,8 +921,8 @@ namespace GalraNo.Faxing.FaxSvcManager
             this.lvwFaxStatus.TabIndex = 2;
             this.lvwFaxStatus.UseCompatibleStateImageBehavior = false;
             this.lvwFaxStatus.View = System.Windows.Forms.View.Details;
-            this.lvwFaxStatus.ItemMouseHover += new System.Windows.Forms.ListViewItemMouseHoverEventHandler(this.listView1_ItemMouseHover);
-            this.lvwFaxStatus.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.listView1_ColumnClick);
+            this.lvwFaxStatus.ItemMouseHover += new System.Windows.Forms.ListViewItemMouseHoverEventHandler(this.lvwFaxStatus_ItemMouseHover);
+            this.lvwFaxStatus.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.lvwFaxStatus_ColumnClick);
             // 
             // colHeader
             // 
@@ -983,15 +983,15 @@ namespace GalraNo.Faxing.FaxSvcManager
             this.lvwInboundFax.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lvwInboundFax.CheckBoxes = true;
             this.lvwInboundFax.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-            this.colOutFaxHeader,
+            this.colInboundHeader,
             this.colReceivedDateTime,
             this.colProcessedDateTime,
             this.colProviderId,
             this.colPortNumber,
             this.colSenderId,
-            this.colOutFaxStatus,
+            this.colInboundStatus,
             this.colFileName,
-            this.colDescritpion});
+            this.colDescription});
             this.lvwInboundFax.Dock = System.Windows.Forms.DockStyle.Fill;
             this.lvwInboundFax.FullRowSelect = true;
             this.lvwInboundFax.Location = new System.Drawing.Point(0, 0);
@@ -1004,10 +1004,10 @@ namespace GalraNo.Faxing.FaxSvcManager
             this.lvwInboundFax.UseCompatibleStateImageBehavior = false;
             this.lvwInboundFax.View = System.Windows.Forms.View.Details;
             // 
-            // colOutFaxHeader
+            // colInboundHeader
             // 
-            this.colOutFaxHeader.Text = "";
-            this.colOutFaxHeader.Width = 50;
+            this.colInboundHeader.Text = "";
+            this.colInboundHeader.Width = 50;
             // 
             // colReceivedDateTime
             // 
@@ -1034,19 +1034,19 @@ namespace GalraNo.Faxing.FaxSvcManager
             this.colSenderId.Text = "Sender Id";
             this.colSenderId.Width = 90;
             // 
-            // colOutFaxStatus
+            // colInboundStatus
             // 
-            this.colOutFaxStatus.Text = "Status";
+            this.colInboundStatus.Text = "Status";
             // 
             // colFileName
             // 
             this.colFileName.Text = "File Name";
             this.colFileName.Width = 240;
             // 
-            // colDescritpion
+            // colDescription
             // 
-            this.colDescritpion.Text = "Details";
-            this.colDescritpion.Width = 150;
+            this.colDescription.Text = "Details";
+            this.colDescription.Width = 150;
             // 
             // timDBCheck
             // 
@@ -2701,18 +2701,18 @@ namespace GalraNo.Faxing.FaxSvcManager
         {
             bool bResult = false;
             // Get the path of the fax file
-            string Path = FaxUtils.MakeDirPath(folderPath);
+            string folder = FaxUtils.MakeDirPath(folderPath);
 
             // Searches the queue folder, then its Sent subfolder, then its Failed subfolder.
-            if (File.Exists(String.Format("{0}{1}.FMI", Path, sNgFaxId)))
+            if (File.Exists(String.Format("{0}{1}.FMI", folder, sNgFaxId)))
             {
                 bResult = true;
             }
-            else if (File.Exists(String.Format("{0}Sent\\{1}.FMI", Path, sNgFaxId)))
+            else if (File.Exists(String.Format("{0}Sent\\{1}.FMI", folder, sNgFaxId)))
             {
                 bResult = true;
             }
-            else if (File.Exists(String.Format("{0}Failed\\{1}.FMI", Path, sNgFaxId)))
+            else if (File.Exists(String.Format("{0}Failed\\{1}.FMI", folder, sNgFaxId)))
             {
                 bResult = true;
             }
@@ -2727,22 +2727,22 @@ namespace GalraNo.Faxing.FaxSvcManager
         {
             bool bResult = false;
             // Get the path of the fax file
-            string Path = FaxUtils.MakeDirPath(folderPath);
+            string folder = FaxUtils.MakeDirPath(folderPath);
             string file = string.Empty;
             string docType = string.Empty;
-            if (File.Exists(String.Format("{0}{1}.FMI", Path, sNgFaxId)))
+            if (File.Exists(String.Format("{0}{1}.FMI", folder, sNgFaxId)))
             {
-                file = String.Format("{0}{1}.FMI", Path, sNgFaxId);
+                file = String.Format("{0}{1}.FMI", folder, sNgFaxId);
                 bResult = true;
             }
-            else if (File.Exists(String.Format("{0}Sent\\{1}.FMI", Path, sNgFaxId)))
+            else if (File.Exists(String.Format("{0}Sent\\{1}.FMI", folder, sNgFaxId)))
             {
-                file = String.Format("{0}Sent\\{1}.FMI", Path, sNgFaxId);
+                file = String.Format("{0}Sent\\{1}.FMI", folder, sNgFaxId);
                 bResult = true;
             }
-            else if (File.Exists(String.Format("{0}Failed\\{1}.FMI", Path, sNgFaxId)))
+            else if (File.Exists(String.Format("{0}Failed\\{1}.FMI", folder, sNgFaxId)))
             {
-                file = String.Format("{0}Failed\\{1}.FMI", Path, sNgFaxId);
+                file = String.Format("{0}Failed\\{1}.FMI", folder, sNgFaxId);
                 bResult = true;
             }
 
@@ -2923,8 +2923,8 @@ namespace GalraNo.Faxing.FaxSvcManager
                 {
                     if (queue.IsDBConnected)
                     {
-                        string Select = "Select * from fax_result WHERE fax_result_id='" + EscapeSqlLiteral(curSel) + "'";
-                        using (SmartDataReader reader = new SmartDataReader(Select, queue.DBClient))
+                        string query = "Select * from fax_result WHERE fax_result_id='" + EscapeSqlLiteral(curSel) + "'";
+                        using (SmartDataReader reader = new SmartDataReader(query, queue.DBClient))
                         {
                             if (reader.Read())
                             {
@@ -3111,7 +3111,7 @@ namespace GalraNo.Faxing.FaxSvcManager
         /// Queries the queue database on every hover. A missing Tag or a query failure is logged at
         /// debug level and leaves the tooltip unchanged.
         /// </summary>
-        private void listView1_ItemMouseHover(object sender, System.Windows.Forms.ListViewItemMouseHoverEventArgs e)
+        private void lvwFaxStatus_ItemMouseHover(object sender, System.Windows.Forms.ListViewItemMouseHoverEventArgs e)
         {
             try
             {
@@ -3161,7 +3161,7 @@ namespace GalraNo.Faxing.FaxSvcManager
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void listView1_ColumnClick(object sender, ColumnClickEventArgs e)
+        private void lvwFaxStatus_ColumnClick(object sender, ColumnClickEventArgs e)
         {
 
             // Clicking the column that is already sorted ascending switches it to descending; any
@@ -3199,8 +3199,8 @@ namespace GalraNo.Faxing.FaxSvcManager
 
         private void mnuCheckForUpdates_Click(object sender, EventArgs e)
         {
-            frmCheckForUpdates formDialing = new frmCheckForUpdates();
-            formDialing.ShowDialog();
+            frmCheckForUpdates checkForUpdates = new frmCheckForUpdates();
+            checkForUpdates.ShowDialog();
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace GalraNo.Faxing.FaxSvcManager
         private Button cmdOk;
         private GroupBox grbInboundSettings;
         private TextBox txtInboundFaxFolder;
-        private Button btnAppDataFolderBrowse;
+        private Button btnInboundFaxFolderBrowse;
         private FolderBrowserDialog folderBrowserDlg;
         private CheckBox chkAddPortToPath;
         private Button cmdCancel;
@@ -36,7 +36,7 @@ namespace GalraNo.Faxing.FaxSvcManager
             this.cmdOk = new Button();
             this.grbInboundSettings = new GroupBox();
             this.chkAddPortToPath = new CheckBox();
-            this.btnAppDataFolderBrowse = new Button();
+            this.btnInboundFaxFolderBrowse = new Button();
             this.txtInboundFaxFolder = new TextBox();
             this.folderBrowserDlg = new FolderBrowserDialog();
             this.cmdCancel = new Button();
@@ -50,7 +50,7 @@ namespace GalraNo.Faxing.FaxSvcManager
             this.cmdOk.UseVisualStyleBackColor = true;
             this.cmdOk.Click += new EventHandler(this.cmdOk_Click);
             this.grbInboundSettings.Controls.Add(this.chkAddPortToPath);
-            this.grbInboundSettings.Controls.Add(this.btnAppDataFolderBrowse);
+            this.grbInboundSettings.Controls.Add(this.btnInboundFaxFolderBrowse);
             this.grbInboundSettings.Controls.Add(this.txtInboundFaxFolder);
             this.grbInboundSettings.Location = new Point(12, 10);
             this.grbInboundSettings.Name = "grbInboundSettings";
@@ -66,13 +66,13 @@ namespace GalraNo.Faxing.FaxSvcManager
             this.chkAddPortToPath.Text = "Add Port To Path";
             this.chkAddPortToPath.UseVisualStyleBackColor = true;
             this.chkAddPortToPath.CheckedChanged += new EventHandler(this.chkAddPortToPath_CheckedChanged);
-            this.btnAppDataFolderBrowse.Image = (Image) resources.GetObject("btnAppDataFolderBrowse.Image");
-            this.btnAppDataFolderBrowse.Location = new Point(0x12e, 0x1b);
-            this.btnAppDataFolderBrowse.Name = "btnAppDataFolderBrowse";
-            this.btnAppDataFolderBrowse.Size = new Size(0x1f, 0x15);
-            this.btnAppDataFolderBrowse.TabIndex = 3;
-            this.btnAppDataFolderBrowse.TextAlign = ContentAlignment.TopCenter;
-            this.btnAppDataFolderBrowse.Click += new EventHandler(this.btnAppDataFolderBrowse_Click);
+            this.btnInboundFaxFolderBrowse.Image = (Image) resources.GetObject("btnInboundFaxFolderBrowse.Image");
+            this.btnInboundFaxFolderBrowse.Location = new Point(0x12e, 0x1b);
+            this.btnInboundFaxFolderBrowse.Name = "btnInboundFaxFolderBrowse";
+            this.btnInboundFaxFolderBrowse.Size = new Size(0x1f, 0x15);
+            this.btnInboundFaxFolderBrowse.TabIndex = 3;
+            this.btnInboundFaxFolderBrowse.TextAlign = ContentAlignment.TopCenter;
+            this.btnInboundFaxFolderBrowse.Click += new EventHandler(this.btnInboundFaxFolderBrowse_Click);
             this.txtInboundFaxFolder.Location = new Point(13, 0x1b);
             this.txtInboundFaxFolder.Name = "txtInboundFaxFolder";
             this.txtInboundFaxFolder.Size = new Size(0x11b, 20);
@@ -118,7 +118,7 @@ namespace GalraNo.Faxing.FaxSvcManager
             base.Close();
         }
 
-        private void btnAppDataFolderBrowse_Click(object sender, EventArgs e)
+        private void btnInboundFaxFolderBrowse_Click(object sender, EventArgs e)
         {
             this.folderBrowserDlg.SelectedPath = this.txtInboundFaxFolder.Text;
             if (DialogResult.OK == this.folderBrowserDlg.ShowDialog())

@@ -146,7 +146,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 			ModemStatusDB.Filename = WorkingFolders.AppDataFolder + "FaxDBS\\ModemStatusDB.xml";
 			ModemStatusDB.Instance.LoadData();
 
-			ModemStatus phm;
+			ModemStatus modemStatus;
 	
 			// Commits each modem's edited grid settings. Ports with no status record get a "New
 			// modem" entry, saved straight away; existing records are left as they are.
@@ -154,13 +154,13 @@ namespace GalraNo.Faxing.FaxSvcManager
 			{
   			m.Update();
 
-				phm = ModemStatusDB.Instance.GetModemStatus(m.Port);
-				if (phm == null)
+				modemStatus = ModemStatusDB.Instance.GetModemStatus(m.Port);
+				if (modemStatus == null)
 				{
-					phm = new ModemStatus();	
-					phm.PortNumber = m.Port;
-					phm.StatusDescription = "New modem";
-					ModemStatusDB.Instance.UpdateAndSave(phm);
+					modemStatus = new ModemStatus();	
+					modemStatus.PortNumber = m.Port;
+					modemStatus.StatusDescription = "New modem";
+					ModemStatusDB.Instance.UpdateAndSave(modemStatus);
 				}
 			}
 			Close();	

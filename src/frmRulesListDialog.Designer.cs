@@ -24,7 +24,7 @@ namespace GalraNo.Faxing.FaxSvcManager
             this.lvwRules = new System.Windows.Forms.ListView();
             this.chRuleId = new System.Windows.Forms.ColumnHeader();
             this.chMask = new System.Windows.Forms.ColumnHeader();
-            this.chSrtipAtPosition = new System.Windows.Forms.ColumnHeader();
+            this.chStripAtPosition = new System.Windows.Forms.ColumnHeader();
             this.chStripAtDigitCount = new System.Windows.Forms.ColumnHeader();
             this.chPrepend = new System.Windows.Forms.ColumnHeader();
             this.chStripTrailing = new System.Windows.Forms.ColumnHeader();
@@ -42,7 +42,7 @@ namespace GalraNo.Faxing.FaxSvcManager
             this.lvwRules.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.chRuleId,
             this.chMask,
-            this.chSrtipAtPosition,
+            this.chStripAtPosition,
             this.chStripAtDigitCount,
             this.chPrepend,
             this.chStripTrailing,
@@ -75,10 +75,10 @@ namespace GalraNo.Faxing.FaxSvcManager
             this.chMask.Text = "Mask";
             this.chMask.Width = 120;
             // 
-            // chSrtipAtPosition
+            // chStripAtPosition
             // 
-            this.chSrtipAtPosition.Text = "Strip Starting At";
-            this.chSrtipAtPosition.Width = 90;
+            this.chStripAtPosition.Text = "Strip Starting At";
+            this.chStripAtPosition.Width = 90;
             // 
             // chStripAtDigitCount
             // 
@@ -173,7 +173,7 @@ namespace GalraNo.Faxing.FaxSvcManager
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Rules List";
-            this.Load += new System.EventHandler(this.frmRuleEditorDialog_Load);
+            this.Load += new System.EventHandler(this.frmRulesListDialog_Load);
             this.ResumeLayout(false);
 
         }
@@ -182,7 +182,7 @@ namespace GalraNo.Faxing.FaxSvcManager
         private System.Windows.Forms.Button cmdNew;
         private System.Windows.Forms.ColumnHeader chRuleId;
         private System.Windows.Forms.ColumnHeader chMask;
-        private System.Windows.Forms.ColumnHeader chSrtipAtPosition;
+        private System.Windows.Forms.ColumnHeader chStripAtPosition;
         private System.Windows.Forms.FolderBrowserDialog folderBrowserDlg;
         private System.Windows.Forms.Button cmdClose;
         private System.Windows.Forms.Button cmdRemove;

@@ -19,7 +19,7 @@ namespace GalraNo.Faxing.FaxSvcManager
             InitializeComponent();
         }
 
-        private void frmRuleEditorDialog_Load(object sender, EventArgs e)
+        private void frmRulesListDialog_Load(object sender, EventArgs e)
         {
             try
             {
@@ -157,11 +157,11 @@ namespace GalraNo.Faxing.FaxSvcManager
             dialingRule.StripTrailingCount = int.Parse(item.SubItems[5].Text);
             dialingRule.Append = item.SubItems[6].Text;
 
-            frmRuleEditorDialog menuDlg = new frmRuleEditorDialog();
-            menuDlg.DialingRule = dialingRule;
+            frmRuleEditorDialog ruleEditor = new frmRuleEditorDialog();
+            ruleEditor.DialingRule = dialingRule;
             // The row is updated from dialingRule only on OK. Cancel leaves the row and the store
             // untouched.
-            if (menuDlg.ShowDialog() == DialogResult.OK)
+            if (ruleEditor.ShowDialog() == DialogResult.OK)
             {
                 item.Checked = dialingRule.Enabled;
                 item.SubItems[1].Text = dialingRule.Mask;
@@ -191,9 +191,9 @@ namespace GalraNo.Faxing.FaxSvcManager
             // renumbers them to keep it so, e.g. 3 rules give id 4.
             dialingRule.RuleId = lvwRules.Items.Count + 1;
 
-            frmRuleEditorDialog menuDlg = new frmRuleEditorDialog();
-            menuDlg.DialingRule = dialingRule;
-            if(menuDlg.ShowDialog() == DialogResult.OK)
+            frmRuleEditorDialog ruleEditor = new frmRuleEditorDialog();
+            ruleEditor.DialingRule = dialingRule;
+            if(ruleEditor.ShowDialog() == DialogResult.OK)
             {
                 // The dialog is modal, so the count is the same one used for RuleId above.
                 int itemCount = lvwRules.Items.Count + 1;

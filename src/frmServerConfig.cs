@@ -97,7 +97,7 @@ namespace GalraNo.Faxing.FaxSvcManager
             this.cmbSvrProps.Name = "cmbSvrProps";
             this.cmbSvrProps.Size = new System.Drawing.Size(536, 21);
             this.cmbSvrProps.TabIndex = 0;
-            this.cmbSvrProps.SelectedIndexChanged += new System.EventHandler(this.cmSvrProps_SelectedIndexChanged);
+            this.cmbSvrProps.SelectedIndexChanged += new System.EventHandler(this.cmbSvrProps_SelectedIndexChanged);
             // 
             // cmdTest
             // 
@@ -167,7 +167,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 			this.Dispose();
 		}
 
-		private void cmSvrProps_SelectedIndexChanged(object sender, EventArgs e)
+		private void cmbSvrProps_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			switch(cmbSvrProps.SelectedIndex)
 			{
@@ -191,8 +191,8 @@ namespace GalraNo.Faxing.FaxSvcManager
 							cmdTest.Visible = false;
 							break;
 						case ServerType.LocalModem:
-                            FaxManProps faxManprops = new FaxManProps();
-							this.prpServer.SelectedObject = faxManprops;
+                            FaxManProps faxManProps = new FaxManProps();
+							this.prpServer.SelectedObject = faxManProps;
 							cmdTest.Visible = false;
 							break;
 					}

@@ -150,7 +150,7 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 					Assert.Contains(line + "\n", details);
 				}
 
-				UiHelper.Call(main, "listView1_ItemMouseHover", null, new ListViewItemMouseHoverEventArgs(item));
+				UiHelper.Call(main, "lvwFaxStatus_ItemMouseHover", null, new ListViewItemMouseHoverEventArgs(item));
 				Assert.Equal(details, item.ToolTipText);
 			}
 			finally

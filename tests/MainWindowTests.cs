@@ -108,9 +108,9 @@ namespace GalraNo.Faxing.FaxSvcManager.Tests
 			Assert.Equal("View all Sent", Status(main, "statusDisplayStyle"));
 			UiHelper.Call(main, "mnuViewItems_Click", UiHelper.Get<MenuItem>(main, "menuViewAllItems"), EventArgs.Empty);
 
-			UiHelper.Call(main, "listView1_ColumnClick", list, new ColumnClickEventArgs(2));
+			UiHelper.Call(main, "lvwFaxStatus_ColumnClick", list, new ColumnClickEventArgs(2));
 			Assert.Equal("Alice", list.Items[0].SubItems[2].Text);
-			UiHelper.Call(main, "listView1_ColumnClick", list, new ColumnClickEventArgs(2));
+			UiHelper.Call(main, "lvwFaxStatus_ColumnClick", list, new ColumnClickEventArgs(2));
 			Assert.Equal("Carol", list.Items[0].SubItems[2].Text);
 
 			// Last 100 refreshes on its own once the file changes.
