@@ -326,12 +326,11 @@ namespace GalraNo.Faxing.FaxSvcManager
 			ODBCDSN[] dsns = ODBCManager.SystemDSNList;
 			if (dsns != null)
 			{	
-				foreach(ODBCDSN dsn in ODBCManager.SystemDSNList)
+				foreach(ODBCDSN dsn in dsns)
 				{
 					this.cmbDataSource.Items.Add(dsn.Name);
 				}
 			}
-			string dataSource = this.m_faxQueue.DataSource;
 			// IndexOf gives -1 when the stored DSN is not a system DSN on this machine, which
 			// leaves nothing selected. A match raises cmbDataSource_SelectedIndexChanged.
 			this.cmbDataSource.SelectedIndex = this.cmbDataSource.Items.IndexOf(m_faxQueue.DataSource);

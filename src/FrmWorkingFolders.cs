@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Collections;
 using System.IO;
-using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.ComponentModel;
 

@@ -1470,7 +1470,7 @@ namespace GalraNo.Faxing.FaxSvcManager
                     // Builds RTF from the whole log file, filtered by the chosen level and the
                     // Timestamp and Code options. The whole text box is replaced each time.
                     RtfBuilder.LoggedActivities(sbF, sbT, this.menuLogTimestamp.Checked, this.menuLogCode.Checked, thisLevel);
-                    this.textStatus.Rtf = (string)sbT.ToString();
+                    this.textStatus.Rtf = sbT.ToString();
                     // Putting the caret at the end scrolls to the newest entries.
                     textStatus.Select(textStatus.Text.Length, 0);
                     textStatus.ScrollToCaret();	
@@ -1860,9 +1860,6 @@ namespace GalraNo.Faxing.FaxSvcManager
             InitializeFaxConfigValues();
 
             OnProgressUpdate("Initializing Watchers...");
-
-            // Load log file watcher
-            string path = LogFile.Instance().Filename;
 
             FaxStatusDB.Filename = WorkingFolders.FaxDbsFolder + "FaxStatusDB.xml";
             FaxInterface.InboundFaxDB.Filename = WorkingFolders.FaxDbsFolder + "InboundFaxDB.xml";
@@ -2279,7 +2276,7 @@ namespace GalraNo.Faxing.FaxSvcManager
                         if (rows.Count > 0)
                         {
                             SmartRow faxRow = rows[0];
-                            oldstatus = ((SmartValue)faxRow["fax_status"]).Value.ToString();
+                            oldstatus = faxRow["fax_status"].Value.ToString();
                             faxRow["fax_status"] = new SmartValue("Pending");
                             rows.Update();
                         }
@@ -2691,7 +2688,7 @@ namespace GalraNo.Faxing.FaxSvcManager
             // Nothing is shown when the details come back empty, for example when the queue
             // database has no row for the fax.
             if (sb.ToString().Length > 0)
-                MessageBox.Show(GetFaxDetails(this.CurrentViewSelection()).ToString(), "Fax Details");
+                MessageBox.Show(sb.ToString(), "Fax Details");
         }
         #endregion
 
@@ -2842,11 +2839,6 @@ namespace GalraNo.Faxing.FaxSvcManager
                     lvi.SubItems.Add(String.Empty);
                 }
 
-                RegistryKey currkey = Registry.CurrentUser;
-                RegistryKey appkey = currkey.CreateSubKey(@"Software\GalraNo\EMR\Faxing\");
-
-                int showProvider = (int)appkey.GetValue("ShowProvider", 0);
-
                 if (IsShowProviderEnabled())
                 {
                     // When ShowProvider is on, the first column shows the first letter of
@@ -2854,9 +2846,6 @@ namespace GalraNo.Faxing.FaxSvcManager
                     // and skipped.
                     lvi.Text = row["FaxService"].ToString().Substring(0, 1);
                 }
-
-                appkey.Close();
-                currkey.Close();
 
                 lvi.ForeColor = forecolor;
                 // icon is used to set the icon of the item

@@ -7,7 +7,6 @@ namespace GalraNo.Faxing.FaxSvcManager
 
     using GalraNo.Faxing.FaxInterface;
     using System.IO;
-    using System.Data.SqlClient;
 
 
     public class frmInboundFaxSetup : Form

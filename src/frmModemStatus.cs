@@ -163,14 +163,11 @@ namespace GalraNo.Faxing.FaxSvcManager
 			// MappingName must likewise match a column name.
 			tableStyle.MappingName = "ModemStatus";
 
-			int totalWidth = 0;
-
 			// PortNumber.
 			DataGridTextBoxColumn textColumn = new DataGridTextBoxColumn();
 			textColumn.HeaderText = "Port";
 			textColumn.MappingName = "PortNumber";
 			textColumn.Width = 50;
-			totalWidth += (textColumn.Width);
 
 			textColumn.Alignment = HorizontalAlignment.Center;
 			textColumn.ReadOnly= true;
@@ -181,7 +178,6 @@ namespace GalraNo.Faxing.FaxSvcManager
 			textColumn.HeaderText = "Status";
 			textColumn.MappingName = "StatusDescription";
 			textColumn.Width = 200;
-			totalWidth += (textColumn.Width);
 
 			tableStyle.GridColumnStyles.Add(textColumn);
 
@@ -190,21 +186,18 @@ namespace GalraNo.Faxing.FaxSvcManager
 			textColumn.HeaderText = "Sent";
 			textColumn.MappingName = "SentFaxCount";
 			textColumn.Width = 50;
-			totalWidth += (textColumn.Width);
 
 			tableStyle.GridColumnStyles.Add(textColumn);
 			textColumn = new DataGridTextBoxColumn();
 			textColumn.HeaderText = "Failed";
 			textColumn.MappingName = "FailedFaxCount";
 			textColumn.Width = 50;
-			totalWidth += (textColumn.Width);
 
 			tableStyle.GridColumnStyles.Add(textColumn);
 			textColumn = new DataGridTextBoxColumn();
 			textColumn.HeaderText = "Received";
 			textColumn.MappingName = "ReceivedFaxCount";
 			textColumn.Width = 50;
-			totalWidth += (textColumn.Width);
 
 			tableStyle.GridColumnStyles.Add(textColumn);
 
@@ -228,7 +221,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 			ModemStatusDB.Filename = WorkingFolders.AppDataFolder + @"FaxDBS\ModemStatusDB.xml";
 			// Filename is set before the first LoadData so that the load reads this file.
 			ModemStatusDB.Instance.LoadData();
-			this.grdModems.DataSource = ((ModemStatusTable)ModemStatusDB.Instance).GetDataSet().Tables[0];
+			this.grdModems.DataSource = ModemStatusDB.Instance.GetDataSet().Tables[0];
 
 			// Force a repaint.
 			this.grdModems.Refresh();
@@ -243,7 +236,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 			ModemStatusDB.Instance.LoadData();
 			// Runs every 2500 ms. It rebinds to the freshly loaded table so the grid shows current
 			// counts.
-			this.grdModems.DataSource = ((ModemStatusTable)ModemStatusDB.Instance).GetDataSet().Tables[0];
+			this.grdModems.DataSource = ModemStatusDB.Instance.GetDataSet().Tables[0];
 			this.grdModems.Refresh();
 
 			// Set the Command button.
@@ -257,13 +250,13 @@ namespace GalraNo.Faxing.FaxSvcManager
 			ModemStatusDB.Instance.LoadData();
 
 			// Get the rows.
-			DataRow[] foundRows = ((ModemStatusTable)ModemStatusDB.Instance).GetAllRows();
+			DataRow[] foundRows = ModemStatusDB.Instance.GetAllRows();
 			ModemStatus modemStatus;
 			foreach (DataRow row in foundRows)
 			{
 				// Unboxes directly, so PortNumber must hold an int. Ports with no status are
 				// skipped.
-				modemStatus = ((ModemStatusTable)ModemStatusDB.Instance).GetModemStatus((int)row["PortNumber"]);
+				modemStatus = ModemStatusDB.Instance.GetModemStatus((int)row["PortNumber"]);
 				
 				if (modemStatus != null)
 				{
@@ -271,7 +264,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 					modemStatus.FailedFaxCount = 0;
 					modemStatus.ReceivedFaxCount = 0;
 
-					((ModemStatusTable)ModemStatusDB.Instance).UpdateRow(modemStatus);
+					ModemStatusDB.Instance.UpdateRow(modemStatus);
 				}
 			}
 

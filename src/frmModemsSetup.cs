@@ -174,13 +174,11 @@ namespace GalraNo.Faxing.FaxSvcManager
 		{
 			DataGridTableStyle ts = new DataGridTableStyle();
 			ts.MappingName = "Modems";
-			int totWidth = 0;
 
 			DataGridTextBoxColumn tcPort = new DataGridTextBoxColumn();
 			tcPort.HeaderText = "Port";
 			tcPort.MappingName = "Port";
 			tcPort.Width = 35;
-			totWidth += tcPort.Width;
 			tcPort.Alignment = HorizontalAlignment.Center;
 			tcPort.ReadOnly = true;
 			ts.GridColumnStyles.Add(tcPort);
@@ -190,7 +188,6 @@ namespace GalraNo.Faxing.FaxSvcManager
 			tcInit.HeaderText = "Init";
 			tcInit.MappingName = "Init";
 			tcInit.Width = 150;
-			totWidth += tcInit.Width;
 			ts.GridColumnStyles.Add(tcInit);
 			
 			DataGridBoolColumn tcIsClass1 = new DataGridBoolColumn();
@@ -201,7 +198,6 @@ namespace GalraNo.Faxing.FaxSvcManager
 			tcIsClass1.FalseValue = false;
 			tcIsClass1.AllowNull = false;
 			tcIsClass1.Width = 50;
-			totWidth += tcPort.Width;
 			ts.GridColumnStyles.Add(tcIsClass1);
 			
 			DataGridBoolColumn tcIsClass2 = new DataGridBoolColumn();
@@ -212,7 +208,6 @@ namespace GalraNo.Faxing.FaxSvcManager
 			tcIsClass2.FalseValue = false;
 			tcIsClass2.AllowNull = false;
 			tcIsClass2.Width = 50;
-			totWidth += tcPort.Width;
 			ts.GridColumnStyles.Add(tcIsClass2);
 			
 			DataGridBoolColumn tcIsClass20 = new DataGridBoolColumn();
@@ -223,7 +218,6 @@ namespace GalraNo.Faxing.FaxSvcManager
 			tcIsClass20.FalseValue = false;
 			tcIsClass20.AllowNull = false;
 			tcIsClass20.Width = 60;
-			totWidth += tcPort.Width;
 			ts.GridColumnStyles.Add(tcIsClass20);
 
 			DataGridBoolColumn tcIsClass21 = new DataGridBoolColumn();
@@ -234,7 +228,6 @@ namespace GalraNo.Faxing.FaxSvcManager
 			tcIsClass21.FalseValue = false;
 			tcIsClass21.AllowNull = false;
 			tcIsClass21.Width = 60;
-			totWidth += tcPort.Width;
 			ts.GridColumnStyles.Add(tcIsClass21);
 
 			DataGridBoolColumn tcSend = new DataGridBoolColumn();
@@ -245,7 +238,6 @@ namespace GalraNo.Faxing.FaxSvcManager
 			tcSend.FalseValue = false;
 			tcSend.AllowNull = false;
 			tcSend.Width = 50;
-			totWidth += tcPort.Width;
 			ts.GridColumnStyles.Add(tcSend);
 
 			DataGridBoolColumn tcReceive = new DataGridBoolColumn();

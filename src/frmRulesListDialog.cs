@@ -26,9 +26,9 @@ namespace GalraNo.Faxing.FaxSvcManager
                 // Clearing drops the sample row added in the designer.
                 lvwRules.Items.Clear();
                 // Load from the store first so GetAllRows reflects saved data.
-                GalraNo.Faxing.FaxInterface.FaxDialingRuleDB.Instance.LoadData();
+                FaxDialingRuleDB.Instance.LoadData();
 
-                DataRow[] rows = ((GalraNo.Faxing.FaxInterface.FaxDialingRuleTable)GalraNo.Faxing.FaxInterface.FaxDialingRuleDB.Instance).GetAllRows();
+                DataRow[] rows = FaxDialingRuleDB.Instance.GetAllRows();
                 int menuId = 0;
                 foreach (DataRow row in rows)
                 {
@@ -67,7 +67,7 @@ namespace GalraNo.Faxing.FaxSvcManager
             {
                 // Load failures are only logged, so the dialog may open with a partial or empty
                 // list.
-                GalraNo.Faxing.FaxInterface.Logger.Error(MethodBase.GetCurrentMethod(), ex.Message);
+                Logger.Error(MethodBase.GetCurrentMethod(), ex.Message);
             }
         }
 
@@ -115,14 +115,13 @@ namespace GalraNo.Faxing.FaxSvcManager
             if (MessageBox.Show("Are you sure?", "Removing dialing rule", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 lvwRules.BeginUpdate();
-                ((GalraNo.Faxing.FaxInterface.FaxDialingRuleTable)GalraNo.Faxing.FaxInterface.FaxDialingRuleDB.Instance)
-                    .DeleteRow(lvwRules.SelectedItems[0].Text);
+                FaxDialingRuleDB.Instance.DeleteRow(lvwRules.SelectedItems[0].Text);
                 // DeleteRow reads the selected item's Text before RemoveAt, because removing the
                 // item also clears the selection.
                 lvwRules.Items.RemoveAt(lvwRules.SelectedItems[0].Index);
 
                 // Renumber the ruleids
-                DataRow[] rows = ((GalraNo.Faxing.FaxInterface.FaxDialingRuleTable)GalraNo.Faxing.FaxInterface.FaxDialingRuleDB.Instance).GetAllRows();
+                DataRow[] rows = FaxDialingRuleDB.Instance.GetAllRows();
                 // Renumbering assumes GetAllRows returns the rows left after the delete, in list
                 // order, one per item. Example: removing rule 2 of 1,2,3,4 makes them 1,2,3.
                 for (int n = 0; n < lvwRules.Items.Count; n++)
@@ -132,8 +131,8 @@ namespace GalraNo.Faxing.FaxSvcManager
                     rows[n]["RuleId"] = (n + 1).ToString();
                 }
                 // Save before reload so the service picks up the new ids.
-                GalraNo.Faxing.FaxInterface.FaxDialingRuleDB.Instance.SaveData();
-                GalraNo.Faxing.FaxInterface.ServerParams.LoadDialingRules();
+                FaxDialingRuleDB.Instance.SaveData();
+                ServerParams.LoadDialingRules();
                 lvwRules.EndUpdate();
             }
             SetUserControls();
@@ -179,8 +178,8 @@ namespace GalraNo.Faxing.FaxSvcManager
                 {
                     item.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
-                GalraNo.Faxing.FaxInterface.FaxDialingRuleDB.Instance.UpdateAndSave(dialingRule);
-                GalraNo.Faxing.FaxInterface.ServerParams.LoadDialingRules();
+                FaxDialingRuleDB.Instance.UpdateAndSave(dialingRule);
+                ServerParams.LoadDialingRules();
             }
         }
 
@@ -211,8 +210,8 @@ namespace GalraNo.Faxing.FaxSvcManager
                 item.SubItems.Add(dialingRule.Append);
 
                 lvwRules.Items.Add(item);
-                GalraNo.Faxing.FaxInterface.FaxDialingRuleDB.Instance.UpdateAndSave(dialingRule);
-                GalraNo.Faxing.FaxInterface.ServerParams.LoadDialingRules();
+                FaxDialingRuleDB.Instance.UpdateAndSave(dialingRule);
+                ServerParams.LoadDialingRules();
             }
             SetUserControls();
         }
