@@ -150,7 +150,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 			this.btnAppDataFolderBrowse.Location = new System.Drawing.Point(309, 28);
 			this.btnAppDataFolderBrowse.Name = "btnAppDataFolderBrowse";
 			this.btnAppDataFolderBrowse.Size = new System.Drawing.Size(31, 21);
-			this.btnAppDataFolderBrowse.TabIndex = 0x0D;
+			this.btnAppDataFolderBrowse.TabIndex = 13;
 			this.btnAppDataFolderBrowse.TextAlign = System.Drawing.ContentAlignment.TopCenter;
 			this.btnAppDataFolderBrowse.Click += new System.EventHandler(this.btnAppDataFolderBrowse_Click);
 			// 
@@ -159,7 +159,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 			this.btnAddFolder.Location = new System.Drawing.Point(309, 88);
 			this.btnAddFolder.Name = "btnAddFolder";
 			this.btnAddFolder.Size = new System.Drawing.Size(82, 24);
-			this.btnAddFolder.TabIndex = 0x0E;
+			this.btnAddFolder.TabIndex = 14;
 			this.btnAddFolder.Text = "Add Folder ...";
 			this.btnAddFolder.Click += new System.EventHandler(this.btnAddFolder_Click);
 			// 
@@ -169,7 +169,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 			this.btnEditFolder.Location = new System.Drawing.Point(309, 124);
 			this.btnEditFolder.Name = "btnEditFolder";
 			this.btnEditFolder.Size = new System.Drawing.Size(82, 24);
-			this.btnEditFolder.TabIndex = 0x0F;
+			this.btnEditFolder.TabIndex = 15;
 			this.btnEditFolder.Text = "Edit Folder ...";
 			this.btnEditFolder.Click += new System.EventHandler(this.btnEditFolder_Click);
 			// 
@@ -179,7 +179,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 			this.btnDelFolder.Location = new System.Drawing.Point(309, 160);
 			this.btnDelFolder.Name = "btnDelFolder";
 			this.btnDelFolder.Size = new System.Drawing.Size(82, 24);
-			this.btnDelFolder.TabIndex = 0x10;
+			this.btnDelFolder.TabIndex = 16;
 			this.btnDelFolder.Text = "Delete Folder";
 			this.btnDelFolder.Click += new System.EventHandler(this.btnDelFolder_Click);
 			// 
@@ -190,7 +190,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 			this.btnOK.Location = new System.Drawing.Point(208, 216);
 			this.btnOK.Name = "btnOK";
 			this.btnOK.Size = new System.Drawing.Size(82, 24);
-			this.btnOK.TabIndex = 0x11;
+			this.btnOK.TabIndex = 17;
 			this.btnOK.Text = "OK";
 			this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
 			// 
@@ -200,7 +200,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 			this.btnCancel.Location = new System.Drawing.Point(309, 216);
 			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.Size = new System.Drawing.Size(82, 24);
-			this.btnCancel.TabIndex = 0x12;
+			this.btnCancel.TabIndex = 18;
 			this.btnCancel.Text = "Cancel";
 			// 
 			// folderBrowserDlg
