@@ -47,7 +47,7 @@ namespace GalraNo.Faxing.FaxSvcManager
 
 		[Category("Parameters")]		
 		[Description("The type of faxing service.")]		
-		public GalraNo.Faxing.FaxInterface.ServerType FaxService
+		public ServerType FaxService
 		{
 			get{return ServerParams.FaxService;}
 		}

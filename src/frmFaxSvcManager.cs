@@ -1504,7 +1504,7 @@ namespace GalraNo.Faxing.FaxSvcManager
             // The folder value is joined to the file name with no separator, so it has to end with
             // one.
             FaxStatusDB.Filename = WorkingFolders.FaxDbsFolder + "FaxStatusDB.xml";
-            FaxInterface.InboundFaxDB.Filename = WorkingFolders.FaxDbsFolder + "InboundFaxDB.xml";
+            InboundFaxDB.Filename = WorkingFolders.FaxDbsFolder + "InboundFaxDB.xml";
             if (Path.GetDirectoryName(FaxStatusDB.Filename) != faxDBFileWatcher.Path)
             {
                 faxDBFileWatcher.EnableRaisingEvents = false;
@@ -1624,8 +1624,8 @@ namespace GalraNo.Faxing.FaxSvcManager
                 rows = 0;
                 // Inbound rows are not filtered by age or status. Only the 100-row cap applies,
                 // and only in "Last 100" mode.
-                FaxInterface.InboundFaxDB.Instance.LoadData();
-                rowArray = FaxInterface.InboundFaxDB.Instance.GetAllRowsByDateTime();
+                InboundFaxDB.Instance.LoadData();
+                rowArray = InboundFaxDB.Instance.GetAllRowsByDateTime();
 
                 foreach (DataRow row in rowArray)
                 {
@@ -1845,7 +1845,7 @@ namespace GalraNo.Faxing.FaxSvcManager
         public void InitializeFaxConfigValues()
         {
             OnProgressUpdate("Initializing Server parameters...");
-            FaxInterface.ServerParams.Initialize(false);
+            ServerParams.Initialize(false);
 
             OnProgressUpdate("Initializing Application parameters...");
             AppParams.Initialize();
@@ -1862,7 +1862,7 @@ namespace GalraNo.Faxing.FaxSvcManager
             OnProgressUpdate("Initializing Watchers...");
 
             FaxStatusDB.Filename = WorkingFolders.FaxDbsFolder + "FaxStatusDB.xml";
-            FaxInterface.InboundFaxDB.Filename = WorkingFolders.FaxDbsFolder + "InboundFaxDB.xml";
+            InboundFaxDB.Filename = WorkingFolders.FaxDbsFolder + "InboundFaxDB.xml";
 
             // Load fax status file watcher
             faxDBFileWatcher.Filter = Path.GetFileName(FaxStatusDB.Filename);
@@ -1874,8 +1874,8 @@ namespace GalraNo.Faxing.FaxSvcManager
             faxDBFileWatcher.EnableRaisingEvents = true;
 
             // Load inbound Fax view file watcher
-            inboundFaxDBFileWatcher.Filter = Path.GetFileName(FaxInterface.InboundFaxDB.Filename);
-            inboundFaxDBFileWatcher.Path = Path.GetDirectoryName(FaxInterface.InboundFaxDB.Filename);
+            inboundFaxDBFileWatcher.Filter = Path.GetFileName(InboundFaxDB.Filename);
+            inboundFaxDBFileWatcher.Path = Path.GetDirectoryName(InboundFaxDB.Filename);
             inboundFaxDBFileWatcher.NotifyFilter = NotifyFilters.Size | NotifyFilters.LastWrite; //size changes even if contents change
             // Inbound database writes share the outbound handler, so any inbound change also
             // reloads both lists on the next timed refresh.
